@@ -213,7 +213,7 @@ public class InAppHandler : MonoBehaviour
 
         for (int i = 0; i < skus.Count; i++)
         {
-            Constant.InApp_PriceList.Add(skus[i].productId, skus[i].price);
+            Constant.InApp_PriceList[skus[i].productId] = skus[i].price;
             Debug.LogError(" InAPPGw ..." + skus[i].productId + " _____ " + skus[i].price);
         }
 
@@ -292,6 +292,8 @@ public class InAppHandler : MonoBehaviour
                 PlayerPreferenceManager.AddGold(GoldPack6);
                 CashPurchased(GoldPack6);
             }
+            else if (item.productId.Equals(InAppID_AdRemoval))
+                UpdateAdStatus();
         }
 
 
@@ -422,6 +424,13 @@ public class InAppHandler : MonoBehaviour
             PlayerPreferenceManager.AddGold(GoldPack6);
             CashPurchased(GoldPack6);
         }
+        else if (purchase.Equals(InAppID_Continue))
+        {
+            GoogleIAB.consumeProduct(InAppID_Continue);
+            ContinuePurchased();
+        }
+        else if (purchase.Equals(InAppID_AdRemoval))
+            UpdateAdStatus();
 
         GAEventLogger.AppendAndLogEvent(ref GAEventLogger.IAPStoreFlow, "Success", "IAPStore");
         

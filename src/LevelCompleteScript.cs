@@ -412,9 +412,10 @@ public class LevelCompleteScript : MonoBehaviour
 
     private void OnEnable()
     {
-        // Subscribing here and unsubscribing in OnDisable keeps the handler attached only while
+        // Subscribing here and unsubscribing in OnDisable keeps the handlers attached only while
         // this screen is active.
         InAppHandler.ContinuePurchased += continuePurchased;
+        GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
 
         Constant.IS_LEVEL_COMPLETE_SCREEN_ACTIVE = true;
         // Unlike loadContentView, this check skips the survival and already-rated conditions.
@@ -438,6 +439,7 @@ public class LevelCompleteScript : MonoBehaviour
     private void OnDisable()
     {
         InAppHandler.ContinuePurchased -= continuePurchased;
+        GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
         Constant.IS_LEVEL_COMPLETE_SCREEN_ACTIVE = false;
     }
 
