@@ -8,9 +8,12 @@ public class TopBarUIManager : MonoBehaviour
 	public GameObject EnergyBar;
 	public TextMesh Energy;
 	public GameObject LevelBar;
+	private float energyBarLength;
+	private bool levelingUp;
 	// Use this for initialization
 	void Start () 
 	{
+		energyBarLength = EnergyBar.transform.localScale.x;
 		// Called every frame by Update, which starts new tweens each frame.
 		SetEnergyBar(FuelManager.FuelPercentage);
 		//Set the current levels..
@@ -50,9 +53,9 @@ public class TopBarUIManager : MonoBehaviour
 		if(percent >= 1)
 			percent = 1;
 		
-		// The completion callback runs after each tween, not only on a full bar, so it levels up
-		// every time a tween finishes.
-		LeanTween.scaleX(LevelBar, percent*21, 0.5f).setOnComplete(SetOnLevelUpBarCompletion);
+		// Only a full bar levels up, once: the first tween to it levels up when it completes.
+		var tween = LeanTween.scaleX(LevelBar, percent*21, 0.5f);
+		if(percent >= 1 && !levelingUp) { levelingUp = true; tween.setOnComplete(SetOnLevelUpBarCompletion); }
 	}
 
 	public void SetOnLevelUpBarCompletion()
@@ -60,13 +63,14 @@ public class TopBarUIManager : MonoBehaviour
 		PlayerPreferenceManager.ResetCurrentXP();
 		//Incrementing current level..
 		PlayerPreferenceManager.IncrementCurrentLevel(1);
-		
+		levelingUp = false;
+		AchievementsUIManager achievements = FindObjectOfType<AchievementsUIManager>();
+		if(achievements != null) achievements.ShowLevelUp(PlayerPreferenceManager.GetCurrentLevel());
 	}
 
 	public void SetEnergyBar(float percent)
 	{
-		// Scales against the current X scale, so each call multiplies it by percent again and does
-		// not set an absolute length.
-		LeanTween.scaleX(EnergyBar, percent*EnergyBar.transform.localScale.x, 0.5f);
+		// Scales against the bar's full length, its X scale at Start.
+		LeanTween.scaleX(EnergyBar, percent*energyBarLength, 0.5f);
 	}
 }

@@ -1,0 +1,10 @@
+namespace DTO
+{
+	/// <summary>
+	/// Inspector data of a boss part (TankPartCollision.mMetaIfo); it holds no values yet.
+	/// </summary>
+	[System.Serializable]
+	public class UnitMetaInfo
+	{
+	}
+}

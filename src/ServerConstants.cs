@@ -1,0 +1,4 @@
+public static class ServerConstants
+{
+	public enum ResponceStatusCodes { Success, Failure }
+}
