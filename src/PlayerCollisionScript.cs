@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Passes damage to the player's HealthController unless the shield is up.
+/// </summary>
+public class PlayerCollisionScript : MonoBehaviour {
+	public float shieldSeconds = 10f;
+
+	private float shieldEnd;
+
+	public void ActivateShield () {
+		shieldEnd = Time.time + shieldSeconds;
+	}
+
+	public void damagePlayer (float damage) {
+		if (Time.time < shieldEnd) return;
+		GetComponent<HealthController>().getHitWithDamage(damage);
+	}
+
+	// Enemy cannon shots hurt the player.
+	void OnTriggerEnter (Collider other) {
+		PlayerBullet bullet = other.GetComponent<PlayerBullet>();
+		if (bullet != null && !bullet.isPlayerBullet) {
+			damagePlayer(bullet.DAMAGE);
+			if (!bullet.isLaser) bullet.Recycle();
+		}
+	}
+}
