@@ -1,0 +1,7 @@
+// Stand-in for the Google Play Games plugin's BasicApi namespace, which the game imports but does
+// not use.
+namespace GooglePlayGames.BasicApi {
+
+	public class Placeholder {
+	}
+}

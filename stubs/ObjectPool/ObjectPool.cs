@@ -1,0 +1,55 @@
+// Stand-in for the object pooling script: spawned copies of a pooled prefab are recycled
+// (deactivated and kept) and reused by the next spawn.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class ObjectPool {
+
+	static Dictionary<Component, List<Component>> pools = new Dictionary<Component, List<Component>> (ReferenceEqualityComparer.Instance);
+	static Dictionary<Component, Component> spawned = new Dictionary<Component, Component> (ReferenceEqualityComparer.Instance);
+
+	static ObjectPool ()
+	{
+		Engine.Resetting += () => {
+			pools.Clear ();
+			spawned.Clear ();
+		};
+	}
+
+	public static void CreatePool<T> (T prefab) where T : Component
+	{
+		if (!pools.ContainsKey (prefab))
+			pools [prefab] = new List<Component> ();
+	}
+
+	// A prefab with no pool gives a plain copy, destroyed when recycled.
+	public static T Spawn<T> (T prefab, Vector3 position) where T : Component
+	{
+		List<Component> pool;
+		if (!pools.TryGetValue (prefab, out pool))
+			return (T)Object.Instantiate (prefab, position, prefab.transform.rotation);
+		pool.RemoveAll (c => c == null);
+		T obj;
+		if (pool.Count > 0) {
+			obj = (T)pool [pool.Count - 1];
+			pool.RemoveAt (pool.Count - 1);
+			obj.transform.position = position;
+		} else
+			obj = (T)Object.Instantiate (prefab, position, prefab.transform.rotation);
+		spawned [obj] = prefab;
+		obj.gameObject.SetActive (true);
+		return obj;
+	}
+
+	// Returns a spawned object to its pool (deactivated); false if it came from no pool.
+	internal static bool Recycle (Component obj)
+	{
+		Component prefab;
+		if (!spawned.TryGetValue (obj, out prefab))
+			return false;
+		spawned.Remove (obj);
+		obj.gameObject.SetActive (false);
+		pools [prefab].Add (obj);
+		return true;
+	}
+}
