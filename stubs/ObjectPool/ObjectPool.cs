@@ -45,8 +45,12 @@ public static class ObjectPool {
 	internal static bool Recycle (Component obj)
 	{
 		Component prefab;
-		if (!spawned.TryGetValue (obj, out prefab))
+		if (!spawned.TryGetValue (obj, out prefab)) {
+			foreach (List<Component> pool in pools.Values)
+				if (pool.Exists (c => ReferenceEquals (c, obj)))
+					return true;
 			return false;
+		}
 		spawned.Remove (obj);
 		obj.gameObject.SetActive (false);
 		pools [prefab].Add (obj);
