@@ -11,6 +11,10 @@ public class CarrierSpawnerScript : MonoBehaviour {
 	private bool spawnFromRight;
 	private float nextSpawn;
 
+	void Start () {
+		if (enemy != null) ObjectPool.CreatePool(enemy);
+	}
+
 	public void setsSawnFromRight (bool fromRight) {
 		spawnFromRight = fromRight;
 	}

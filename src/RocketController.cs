@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class RocketController : MonoBehaviour {
 	public GameObject rocket;
-	public GameObject[] rocketTypes; // picked by name in fire(rocketType, rotation)
+	public GameObject[] rocketTypes = new GameObject[0]; // picked by name in fire(rocketType, rotation)
 	public float damage = 10f;
 	public float speed = 80f;
 	public float range = 300f;
@@ -64,7 +64,7 @@ public class RocketController : MonoBehaviour {
 		if (shot.target != null && shot.target.gameObject.activeSelf) shot.body.LookAt(shot.target.position);
 		float step = speed * Time.deltaTime;
 		for (float done = 0; done < step; done += hitRadius) {
-			shot.body.position += shot.body.forward * System.Math.Min(hitRadius, step - done);
+			shot.body.position += shot.body.forward * Mathf.Min(hitRadius, step - done);
 			foreach (Collider c in Physics.OverlapSphere(shot.body.position, hitRadius)) {
 				HealthController hc = null;
 				for (Transform t = c.transform; t != null && hc == null; t = t.parent) hc = t.GetComponent<HealthController>();
