@@ -418,7 +418,7 @@ namespace UnityEngine
 			for (Type t = from.GetType (); t != typeof (MonoBehaviour) && t != typeof (Behaviour) && t != typeof (Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					bool engineField = t.Namespace == "UnityEngine";
-					bool serialized = f.IsPublic && !f.IsNotSerialized || f.IsDefined (typeof (SerializeField), false);
+					bool serialized = f.IsPublic && !f.IsDefined (typeof (NonSerializedAttribute), false) || f.IsDefined (typeof (SerializeField), false);
 					if ((engineField || serialized) && !f.IsInitOnly && !typeof (Delegate).IsAssignableFrom (f.FieldType))
 						f.SetValue (to, CopyValue (f.GetValue (from), map));
 				}
