@@ -11,8 +11,6 @@ public class SoundManagerScript : MonoBehaviour {
 		int i = (int)sound;
 		if (!PlayerPreferenceManager.IsSoundOn () || Clips == null || i >= Clips.Length || Clips [i] == null)
 			return;
-		AudioSource source = GetComponent<AudioSource> ();
-		source.clip = Clips [i];
-		source.Play ();
+		GetComponent<AudioSource> ().PlayOneShot (Clips [i]);
 	}
 }
