@@ -7,7 +7,8 @@ using UnityEngine;
 /// </summary>
 public class FuelManager : MonoBehaviour {
 
-	public const int MAX_FUEL = 5;
+	// Two plays a tank, so at half a tank the refill countdown reaches its last minute.
+	public const int MAX_FUEL = 2;
 	public const int FUEL_PER_PLAY = 1;
 	public const float REFILL_SECONDS = 600f;
 	const string FUEL_KEY = "Fuel";
