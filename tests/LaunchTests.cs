@@ -59,7 +59,7 @@ public class LaunchTests : GameTest
 		Assert.Equal (1f, FuelManager.FuelPercentage);
 		FuelManager.UseFuel ();
 		Splash ();
-		Assert.Equal (0.8f, FuelManager.FuelPercentage);
+		Assert.Equal (0.5f, FuelManager.FuelPercentage);
 	}
 
 	[Fact]

@@ -28,7 +28,7 @@ public class TopBarTests : GameTest
 		FuelManager.UseFuel ();
 		Engine.Run (3f);
 		Assert.Equal (new[] { "1500", "30", "2" }, new[] { bar.Cash.text, bar.Gold.text, bar.Level.text });
-		Assert.Equal (8f, bar.EnergyBar.transform.localScale.x, 2);
+		Assert.Equal (5f, bar.EnergyBar.transform.localScale.x, 2);
 		Assert.Equal (21f * 50 / 200, bar.LevelBar.transform.localScale.x, 2);
 		PlayerPreferenceManager.AddCash (-500);
 		Engine.Step ();
@@ -73,9 +73,8 @@ public class TopBarTests : GameTest
 		Engine.Run (3f);
 		Assert.Equal (10f, bar.EnergyBar.transform.localScale.x, 2);
 		FuelManager.UseFuel ();
-		FuelManager.UseFuel ();
 		Engine.Run (3f);
-		Assert.Equal (6f, bar.EnergyBar.transform.localScale.x, 2);
+		Assert.Equal (5f, bar.EnergyBar.transform.localScale.x, 2);
 		FuelManager.FillFuel ();
 		Engine.Run (3f);
 		Assert.Equal (10f, bar.EnergyBar.transform.localScale.x, 2);
