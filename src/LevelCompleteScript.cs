@@ -125,6 +125,13 @@ public class LevelCompleteScript : MonoBehaviour
         Stars = pStars;
         BossScore = pBossSCore;
         PlayerHealth = pHealth;
+        // A loss offers the continue purchase and starts its countdown.
+        if (!isWon)
+        {
+            ContinueDialog.SetActive(true);
+            maxTimer = Time.realtimeSinceStartup + MAX_TIMER_TIME;
+            isStarted = true;
+        }
 
         loadContentView();
     }
@@ -166,6 +173,7 @@ public class LevelCompleteScript : MonoBehaviour
             if (Time.realtimeSinceStartup >= maxTimer)
             {
                 ContinueDialog.SetActive(false);
+                isStarted = false;
                 return;
             }
 

@@ -37,6 +37,8 @@ public class PlayerControlScript : MonoBehaviour {
 	void showLevelComplete (bool won) {
 		if (isLevelCompleteFailShown || levelComplete == null) return;
 		isLevelCompleteFailShown = true;
+		// The results screen takes over the death from HealthController's 3D crash teardown.
+		health.CancelInvoke("DelayedDestroy");
 		float healthLeft = Mathf.Clamp(health.health / health.TotalHealth, 0f, 1f);
 		int stars = !won ? 0 : healthLeft > 0.66f ? 3 : healthLeft > 0.33f ? 2 : 1;
 		int bossScore = won ? (int)Constant.BossHealth : 0;
