@@ -122,7 +122,7 @@ public class LevelResults2DTests : GameTest
 		FuelManager.FillFuel ();
 		lc.onRetryPressed ();
 		Engine.Run (1.5f);
-		Assert.Equal (0.8f, FuelManager.FuelPercentage);
+		Assert.Equal (1f - 1f / FuelManager.MAX_FUEL, FuelManager.FuelPercentage);
 		Assert.Equal ("IntermediateScene", Application.loadedLevelName);
 		Assert.Empty (Engine.Errors);
 	}
