@@ -167,7 +167,8 @@ namespace UnityEngine
 				Bounds b = c.bounds;
 				b.Expand (radius * 2f);
 				float d;
-				if (b.IntersectRay (ray, out d) && d <= distance && d < best) {
+				// As in Unity, a collider the cast starts inside is not hit.
+				if (b.IntersectRay (ray, out d) && d > 0f && d <= distance && d < best) {
 					best = d;
 					hitInfo = new RaycastHit { collider = c, point = ray.GetPoint (d), distance = d };
 				}
