@@ -111,6 +111,8 @@ public class GamePlayTutorialManager : MonoBehaviour
 	void Update ()
 		
 	{
+		if(EnforceRefillText)
+			TutorialStatement.text = RefillText;
 	}
 	
 	#endregion
