@@ -34,7 +34,7 @@ public class BossPartsTests : GameTest, System.IDisposable
 			p.transform.position = Vector3.right * x;
 			p.healthPercentage = share;
 			p.isHead = claws != null;
-			typeof (TankPartCollision).GetField ("Claw", (System.Reflection.BindingFlags)36).SetValue (p, claws);
+			typeof (TankPartCollision).GetField ("Claw", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue (p, claws);
 			p.gameObject.AddComponent<Rigidbody> ();
 			p.gameObject.AddComponent<BoxCollider> ().isTrigger = true;
 			p.gameObject.AddComponent<Cannon> ().triggerOn ();

@@ -8,8 +8,6 @@ public class CombatTests : GameTest
 {
 	public CombatTests ()
 	{
-		Constants.currentCash = Constants.currentCoin = 0;
-		Scorecard.GetInstance ().Reset ();
 		Obj ("Camera").AddComponent<Camera> ().tag = "MainCamera";
 		Make<SoundManagerScript> ("Sound");
 	}

@@ -117,7 +117,6 @@ public class FacebookTests : GameTest
 		Assert.Empty (FB.Posts);
 		s.updateButtons ();
 		Assert.True (s.FB_Login_Button.activeSelf && !s.FB_share_Button.activeSelf);
-		AssemblyCSharp.Scorecard.GetInstance ().Reset ();
 		AssemblyCSharp.Scorecard.GetInstance ().AddXP (40);
 		PlayerPreferenceManager.IncrementCurrentLevel (2);
 		s.OnFBSharePressed ();
@@ -125,7 +124,6 @@ public class FacebookTests : GameTest
 		Assert.Equal (new[] { "feed I scored 140 points at level 3!" }, FB.Posts);
 		s.updateButtons ();
 		Assert.True (!s.FB_Login_Button.activeSelf && s.FB_share_Button.activeSelf);
-		AssemblyCSharp.Scorecard.GetInstance ().Reset ();
 	}
 
 	[Fact]

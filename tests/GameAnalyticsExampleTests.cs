@@ -1,10 +1,8 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class GameAnalyticsExampleTests : GameTest
 {
-	public GameAnalyticsExampleTests () { typeof (GA_ExampleHighScore).GetField ("score", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, 0); }
 
 	static T Body<T> (string name, Vector3 at, System.Action<T> setup = null) where T : MonoBehaviour
 	{

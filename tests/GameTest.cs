@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +17,20 @@ public abstract class GameTest
 		Constant.IsShowingPause = Constant.CachedHasBeenThroughGameplayTutorial = false;
 		AdManager.localAdsCount = 0;
 		MoPubAndroidManager.INTERSTITIAL_AD_STATE = MoPubAndroidManager.INTERSTITIAL_STATES.INTERSTITIAL_NONE;
+		Constants.currentCash = Constants.currentCoin = 0;
+		Constant.BossHealth = 0f;
+		Constant.playWithOneTimeChopperOffer = false;
+		AssemblyCSharp.Scorecard.GetInstance ().Reset ();
+		PlayServicesManager.AchievementQueue.Clear ();
+		Private (typeof (InAppHandler), "initialized", false);
+		Private (typeof (InAppHandler), "LAST_PURCHASE_ATTEMPT_CURRENCY", InAppHandler.Currency.CASH);
+		Private (typeof (GA_ExampleHighScore), "score", 0);
+	}
+
+	// Private static state of the game that outlives Engine.Reset.
+	static void Private (Type type, string field, object value)
+	{
+		type.GetField (field, BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, value);
 	}
 
 	// A scene object: inactive while its fields are set, as in a scene file, then woken.

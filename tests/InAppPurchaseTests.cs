@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using C = InAppHandler.Currency;
@@ -9,10 +8,9 @@ public class InAppPurchaseTests : GameTest
 {
 	static readonly Vector3 Shown = new Vector3 (0f, 5f, 0f);
 
-	// The launch's handler (its private flag outlives Engine.Reset) inits billing and queries, then the menus load.
+	// The launch's handler inits billing and queries, then the menus load.
 	static void Shop ()
 	{
-		typeof (InAppHandler).GetField ("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, false);
 		Make<InAppHandler> ("InApp");
 		Engine.Run (0.2f);
 		Application.LoadLevel ("Menus");

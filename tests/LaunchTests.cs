@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Assets.Tapjoy_Unity.Plugin;
 using GooglePlayGames;
 using UnityEngine;
@@ -7,11 +6,6 @@ using Xunit;
 
 public class LaunchTests : GameTest
 {
-	public LaunchTests ()
-	{
-		typeof (InAppHandler).GetField ("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, false);
-	}
-
 	static void Splash ()
 	{
 		Make<SplashScript> ("Splash", s => s._FuelManager = s.gameObject.AddComponent<FuelManager> ());

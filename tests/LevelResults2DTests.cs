@@ -22,7 +22,6 @@ public class LevelResults2DTests : GameTest
 	// A 2D level: camera, UI manager, the player with its hidden results screen, two boss parts.
 	void Scene ()
 	{
-		Constant.BossHealth = 0;
 		Obj ("Camera").AddComponent<Camera> ().tag = "MainCamera";
 		AppearDisappearScript topbar = Panel ("Topbar");
 		Make<TopbarCallbacks> ("TopbarCallbacks", c => c.BackButton = Child ("Back", null, false), topbar.transform);

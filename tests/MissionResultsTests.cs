@@ -23,7 +23,6 @@ public class MissionResultsTests : GameTest
 	// The gameplay scene: camera, UI manager with its hidden results panel, achievement popup, the player.
 	void Scene ()
 	{
-		PlayServicesManager.AchievementQueue.Clear ();
 		Obj ("Camera").AddComponent<Camera> ().tag = "MainCamera";
 		GameObject panel = Obj ("FailComplete");
 		panel.SetActive (false);

@@ -118,7 +118,6 @@ public class OptionsTests : GameTest
 	[Fact]
 	public void UnpaidAdRemovalOpensTheStoreAndKeepsAds ()
 	{
-		typeof (InAppHandler).GetField ("LAST_PURCHASE_ATTEMPT_CURRENCY", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, InAppHandler.Currency.CASH);
 		Scene ();
 		opt.OptionRemoveAds ();
 		Engine.Run (2);
