@@ -16,13 +16,4 @@ public class PlayerCollisionScript : MonoBehaviour {
 		if (Time.time < shieldEnd) return;
 		GetComponent<HealthController>().getHitWithDamage(damage);
 	}
-
-	// Enemy cannon shots hurt the player.
-	void OnTriggerEnter (Collider other) {
-		PlayerBullet bullet = other.GetComponent<PlayerBullet>();
-		if (bullet != null && !bullet.isPlayerBullet) {
-			damagePlayer(bullet.DAMAGE);
-			if (!bullet.isLaser) bullet.Recycle();
-		}
-	}
 }
