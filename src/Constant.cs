@@ -26,7 +26,7 @@ public static class Constant
 	public const int LEVEL_PER_EPISODE = 10;
 	public const float GAME_TIMESCALE = 1f;
 	public const string TAG_PLAYER = "Player";
-	public const string APP_URL = "market://details?id=com.example.blockycopter";
+	public const string APP_URL = "market://details?id=" + AdManager.PACKAGE_NAME;
 	public const int FB_LIKE_CASH_REWARD = 500;
 	public const int RATE_US_CASH_REWARD = 500;
 	public const float BOMB_DAMAGE = 25f;
