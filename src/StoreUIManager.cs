@@ -59,6 +59,9 @@ public class StoreUIManager : MonoBehaviour {
 		PlayerPreferenceManager.AddCash(-price);
 		PlayerPreferenceManager.SetHeliBought(shown);
 		Select();
+		// Hides the promo and stops its countdown at once, through SetPromoButton's else branch.
+		if (shown == StoreHeliType.KAWASAKI)
+			FindObjectOfType<UIManager>().SetPromoButton();
 	}
 
 	public void Select () {

@@ -178,4 +178,15 @@ public class HelicopterStoreTests : GameTest
 		Assert.Equal (1000, PlayerPreferenceManager.GetCash ());
 		Assert.Equal (0, PlayerPrefs.GetInt ("PlaneUnlockedBomber"));
 	}
+
+	[Fact]
+	public void BuyingKawasakiDuringPromoHidesItAtOnce ()
+	{
+		Scene (3000, 600);
+		cb.OnKawasakiSelected ();
+		cb.OnBuyButtonClicked ();
+		Assert.False (promo.activeSelf || ui.label.activeSelf || ui.promoSticker.activeSelf);
+		Engine.Run (2);
+		Assert.Equal ("", promo.transform.GetChild (0).GetComponent<TextMesh> ().text);
+	}
 }
