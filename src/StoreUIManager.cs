@@ -33,8 +33,9 @@ public class StoreUIManager : MonoBehaviour {
 		return Health[(int)t];
 	}
 
+	// Whole seconds left, as UIManager.SetPromoButton counts them, so the offer ends with its countdown.
 	static bool PromoRunning () {
-		return PreferenceManager.getPromoTimer() > System.DateTime.Now;
+		return (int)(PreferenceManager.getPromoTimer() - System.DateTime.Now).TotalSeconds > 0;
 	}
 
 	static int GetPrice (StoreHeliType t) {

@@ -189,4 +189,15 @@ public class HelicopterStoreTests : GameTest
 		Engine.Run (2);
 		Assert.Equal ("", promo.transform.GetChild (0).GetComponent<TextMesh> ().text);
 	}
+
+	[Fact]
+	public void PromoEndShowsFullPrice ()
+	{
+		Scene (6000, 2.5);
+		cb.OnKawasakiSelected ();
+		Assert.Equal ("3000|150|Buy|Promo", Shows ());
+		System.Threading.Thread.Sleep (1600);
+		Engine.Run (3);
+		Assert.Equal ("6000|150|Buy", Shows ());
+	}
 }
