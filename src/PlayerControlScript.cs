@@ -44,6 +44,7 @@ public class PlayerControlScript : MonoBehaviour {
 		int bossScore = won ? (int)Constant.BossHealth : 0;
 		levelComplete.gameObject.SetActive(true);
 		levelComplete.setValues(won, stars, Scorecard.GetInstance().GetXP() + bossScore, bossScore, (int)Mathf.Clamp(health.health, 0f, health.TotalHealth));
+		levelComplete.GetComponentsInChildren<LevelCompleteStoreScript>(true)[0].showWeaonToBuy(won);
 		Time.timeScale = 0;
 	}
 

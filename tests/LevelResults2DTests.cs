@@ -200,4 +200,15 @@ public class LevelResults2DTests : GameTest
 		}
 		Assert.Equal (Vector3.zero, panel.transform.position);
 	}
+
+	[Fact]
+	public void WinShowsWeaponOfferAndBuyAdvances ()
+	{
+		PreferenceManager.addCash (1000);
+		Scene ();
+		Win ();
+		Assert.Equal (new[] { "Wingmen", "800" }, new[] { Shown ("WeaponText"), Shown ("CashText") });
+		store.onBuyPressed ();
+		Assert.Equal (2, Constant.CURRENT_LVL);
+	}
 }
