@@ -12,6 +12,11 @@ public class PlayerControlScript : MonoBehaviour {
 	private HealthController health;
 	private int bossPartsLeft;
 
+	// Boss parts add their health in Start; a new level counts only its own boss.
+	void Awake () {
+		Constant.BossHealth = 0f;
+	}
+
 	void Start () {
 		Scorecard.GetInstance().Reset();
 		health = GetComponent<HealthController>();

@@ -211,4 +211,16 @@ public class LevelResults2DTests : GameTest
 		store.onBuyPressed ();
 		Assert.Equal (2, Constant.CURRENT_LVL);
 	}
+
+	[Fact]
+	public void SecondLevelScoresOnlyItsOwnBoss ()
+	{
+		Scene ();
+		Win ();
+		lc.onNextPressed ();
+		Engine.Step ();
+		Scene ();
+		Win ();
+		Assert.Equal (new[] { 10, 10 }, new[] { lc.Score, lc.BossScore });
+	}
 }
