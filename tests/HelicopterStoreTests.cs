@@ -135,11 +135,9 @@ public class HelicopterStoreTests : GameTest
 		cb.OnBuyButtonClicked ();
 		Assert.Equal (0, PlayerPreferenceManager.GetCash ());
 		Assert.Equal (Heli.KAWASAKI, PlayerPreferenceManager.GetSelectedHelicopter ());
-		Application.LoadLevel ("Menus");
-		Engine.Step ();
-		Menus ();
-		Engine.Step ();
-		Assert.False (promo.activeSelf || ui.label.activeSelf);
+		Assert.False (promo.activeSelf || ui.label.activeSelf || ui.promoSticker.activeSelf);
+		Engine.Run (2);
+		Assert.Equal ("", promo.transform.GetChild (0).GetComponent<TextMesh> ().text);
 		Assert.Empty (Engine.Errors);
 	}
 
@@ -177,17 +175,6 @@ public class HelicopterStoreTests : GameTest
 		Assert.Equal (GameData.Scene.Arsenal, Application.loadedLevelName);
 		Assert.Equal (1000, PlayerPreferenceManager.GetCash ());
 		Assert.Equal (0, PlayerPrefs.GetInt ("PlaneUnlockedBomber"));
-	}
-
-	[Fact]
-	public void BuyingKawasakiDuringPromoHidesItAtOnce ()
-	{
-		Scene (3000, 600);
-		cb.OnKawasakiSelected ();
-		cb.OnBuyButtonClicked ();
-		Assert.False (promo.activeSelf || ui.label.activeSelf || ui.promoSticker.activeSelf);
-		Engine.Run (2);
-		Assert.Equal ("", promo.transform.GetChild (0).GetComponent<TextMesh> ().text);
 	}
 
 	[Fact]

@@ -163,21 +163,21 @@ public class LevelResults2DTests : GameTest
 	[Fact]
 	public void WeaponOfferAfterWinAndLoss ()
 	{
-		Scene ();
 		PreferenceManager.addCash (1000);
-		store.showWeaonToBuy (true);
+		Scene ();
+		Win ();
 		Assert.Equal (new[] { "Wingmen", "800" }, new[] { Shown ("WeaponText"), Shown ("CashText") });
 		Assert.Equal (1, store.WeaponView.transform.FindChild ("WeaponImg").GetComponent<tk2dSprite> ().spriteId);
-		PreferenceManager.SetWeaponBought (W.Wingmen, 1);
-		PreferenceManager.addCash (-900);
-		store.showWeaonToBuy (false);
-		Assert.True (Shown ("WeaponText") == "Shield" && store.gameObject.activeSelf);
-		store.showWeaonToBuy (true);
-		Assert.False (store.gameObject.activeSelf);
-		Win ();
 		store.onBuyPressed ();
 		Engine.Run (2.5f);
 		Assert.Equal (new object[] { 2, GameData.Scene.Arsenal, true }, new object[] { Constant.CURRENT_LVL, Application.loadedLevelName, Constant.showWeaponMenuInArsenal });
+		PreferenceManager.SetWeaponBought (W.Wingmen, 1);
+		PreferenceManager.addCash (100 - PreferenceManager.GetCash ());
+		Scene ();
+		Lose ();
+		Assert.True (Shown ("WeaponText") == "Shield" && store.gameObject.activeSelf);
+		store.showWeaonToBuy (true);
+		Assert.False (store.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -199,17 +199,6 @@ public class LevelResults2DTests : GameTest
 			Engine.Step ();
 		}
 		Assert.Equal (Vector3.zero, panel.transform.position);
-	}
-
-	[Fact]
-	public void WinShowsWeaponOfferAndBuyAdvances ()
-	{
-		PreferenceManager.addCash (1000);
-		Scene ();
-		Win ();
-		Assert.Equal (new[] { "Wingmen", "800" }, new[] { Shown ("WeaponText"), Shown ("CashText") });
-		store.onBuyPressed ();
-		Assert.Equal (2, Constant.CURRENT_LVL);
 	}
 
 	[Fact]
