@@ -12,6 +12,11 @@ public class PlayerControlScript : MonoBehaviour {
 	private HealthController health;
 	private int bossPartsLeft;
 
+	// Boss parts add their health in Start; a new level counts only its own boss.
+	void Awake () {
+		Constant.BossHealth = 0f;
+	}
+
 	void Start () {
 		Scorecard.GetInstance().Reset();
 		health = GetComponent<HealthController>();
@@ -44,6 +49,7 @@ public class PlayerControlScript : MonoBehaviour {
 		int bossScore = won ? (int)Constant.BossHealth : 0;
 		levelComplete.gameObject.SetActive(true);
 		levelComplete.setValues(won, stars, Scorecard.GetInstance().GetXP() + bossScore, bossScore, (int)Mathf.Clamp(health.health, 0f, health.TotalHealth));
+		levelComplete.GetComponentsInChildren<LevelCompleteStoreScript>(true)[0].showWeaonToBuy(won);
 		Time.timeScale = 0;
 	}
 

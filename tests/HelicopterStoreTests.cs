@@ -135,11 +135,9 @@ public class HelicopterStoreTests : GameTest
 		cb.OnBuyButtonClicked ();
 		Assert.Equal (0, PlayerPreferenceManager.GetCash ());
 		Assert.Equal (Heli.KAWASAKI, PlayerPreferenceManager.GetSelectedHelicopter ());
-		Application.LoadLevel ("Menus");
-		Engine.Step ();
-		Menus ();
-		Engine.Step ();
-		Assert.False (promo.activeSelf || ui.label.activeSelf);
+		Assert.False (promo.activeSelf || ui.label.activeSelf || ui.promoSticker.activeSelf);
+		Engine.Run (2);
+		Assert.Equal ("", promo.transform.GetChild (0).GetComponent<TextMesh> ().text);
 		Assert.Empty (Engine.Errors);
 	}
 
@@ -177,5 +175,16 @@ public class HelicopterStoreTests : GameTest
 		Assert.Equal (GameData.Scene.Arsenal, Application.loadedLevelName);
 		Assert.Equal (1000, PlayerPreferenceManager.GetCash ());
 		Assert.Equal (0, PlayerPrefs.GetInt ("PlaneUnlockedBomber"));
+	}
+
+	[Fact]
+	public void PromoEndShowsFullPrice ()
+	{
+		Scene (6000, 2.5);
+		cb.OnKawasakiSelected ();
+		Assert.Equal ("3000|150|Buy|Promo", Shows ());
+		System.Threading.Thread.Sleep (1600);
+		Engine.Run (3);
+		Assert.Equal ("6000|150|Buy", Shows ());
 	}
 }
