@@ -16,4 +16,12 @@ public class PlayerCollisionScript : MonoBehaviour {
 		if (Time.time < shieldEnd) return;
 		GetComponent<HealthController>().getHitWithDamage(damage);
 	}
+
+	// A boss cannon's shot hurts the player; a laser stays.
+	void OnTriggerEnter (Collider colObject) {
+		PlayerBullet bullet = colObject.GetComponent<PlayerBullet>();
+		if (bullet == null || bullet.isPlayerBullet) return;
+		damagePlayer(bullet.DAMAGE);
+		if (!bullet.isLaser) bullet.Recycle();
+	}
 }

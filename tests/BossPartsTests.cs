@@ -128,6 +128,20 @@ public class BossPartsTests : GameTest, System.IDisposable
 	}
 
 	[Fact]
+	public void BossCannonShotHurtsThePlayerAndIsRecycled ()
+	{
+		Obj ("Cam").tag = "MainCamera";
+		HealthController player = Make<HealthController> ("Player", h => {
+			h.transform.position = Vector3.right * 2;
+			h.gameObject.AddComponent<PlayerCollisionScript> ().gameObject.AddComponent<Rigidbody> ().gameObject.AddComponent<BoxCollider> ();
+		});
+		Part (0, 1).GetComponent<Cannon> ().bullet = Make<PlayerBullet> ("Shot", b => { b.isPlayerBullet = false; b.gameObject.AddComponent<BoxCollider> ().isTrigger = true; }, prefabs);
+		Engine.Run (0.2f);
+		Assert.Equal (90, player.health);
+		Assert.Null (Object.FindObjectOfType<PlayerBullet> ());
+	}
+
+	[Fact]
 	public void LevelColourAndTextureSprite ()
 	{
 		tk2dSprite a = Make<tk2dSprite> ("A", x => x.size = new Vector2 (4, 2));
