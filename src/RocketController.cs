@@ -69,7 +69,8 @@ public class RocketController : MonoBehaviour {
 				HealthController hc = null;
 				for (Transform t = c.transform; t != null && hc == null; t = t.parent) hc = t.GetComponent<HealthController>();
 				if (hc != null && hc.health > 0 && hc.transform.root != transform.root) {
-					hc.getHitWithDamage(damage);
+					if (hc.GetComponent<PlayerCollisionScript>() != null) hc.GetComponent<PlayerCollisionScript>().damagePlayer(damage);
+					else hc.getHitWithDamage(damage);
 					return false;
 				}
 			}

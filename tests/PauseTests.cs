@@ -17,7 +17,7 @@ public class PauseTests : GameTest
 	{
 		Make<Camera> ("Cam", c => c.tag = "MainCamera");
 		player = Make<HealthController> ("Player", h => h.tag = Constant.TAG_PLAYER);
-		player.gameObject.AddComponent<PlayerCollisionScript> ();
+		player.gameObject.AddComponent<PlayerCollisionScript> ().gameObject.AddComponent<BoxCollider> ();
 		heli = player.gameObject.AddComponent<PlayerEntity> ();
 		Make<HUDHandler> ("HUD", h => h.bombText = Text ("Bombs"));
 		Make<NewCameraController> ("Rig", c => { c.tag = "CameraHolder"; c.enabled = false; });
@@ -76,7 +76,8 @@ public class PauseTests : GameTest
 		Pause ();
 		pause.OnShieldBought ();
 		AssertResumed (true);
-		player.GetComponent<PlayerCollisionScript> ().damagePlayer (10);
+		Make<RocketController> ("Pod", r => r.transform.position = Vector3.back * 9).fire ();
+		Engine.Run (0.3f);
 		Assert.Equal (player.TotalHealth, player.health);
 		Pause ();
 		pause.OnBombRefillBought ();
