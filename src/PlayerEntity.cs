@@ -8,6 +8,8 @@ using AssemblyCSharp;
 public class PlayerEntity : MonoBehaviour {
 	public const int TUTORIAL_BOMBS = 3;
 
+	public float bombBlastRadius = 15f;
+
 	private int bombCount;
 	private bool enemySeen;
 	private bool missionOver;
@@ -59,5 +61,22 @@ public class PlayerEntity : MonoBehaviour {
 
 	public void SetBombCountForTutorial () {
 		bombCount = TUTORIAL_BOMBS;
+	}
+
+	// The bomb button: the bomb lands on the first collider along the aim the rockets are fired on,
+	// and its blast hurts every HealthController but the player's, and the boss parts.
+	public void DropBomb () {
+		if (bombCount <= 0) return;
+		bombCount--;
+		FindObjectOfType<HUDHandler>().updateBombText();
+		Transform aim = FindObjectOfType<NewCameraController>().AmosArray[2];
+		RaycastHit hit;
+		if (!Physics.Raycast(aim.position, aim.forward, out hit, Mathf.Infinity)) return;
+		foreach (Collider c in Physics.OverlapSphere(hit.point, bombBlastRadius)) {
+			HealthController health = c.GetComponent<HealthController>();
+			if (health != null && health != GetComponent<HealthController>()) health.getHitWithDamage(Constant.BOMB_DAMAGE);
+			TankPartCollision part = c.GetComponent<TankPartCollision>();
+			if (part != null) part.onBombCollisionEffect(hit.collider);
+		}
 	}
 }

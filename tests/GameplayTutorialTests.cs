@@ -8,6 +8,7 @@ public class GameplayTutorialTests : GameTest
 	NewCameraController cam;
 	GamePlayTutorialManager tut;
 	FireCannonsOnButtonPress fire;
+	PlayerEntity heli;
 	HealthController j1, j2, s1, s2, s3;
 	static Vector3 p1 = new Vector3 (0, 50, 125.7f), p2 = new Vector3 (115.1f, 49.7f, 144.1f);
 
@@ -23,7 +24,8 @@ public class GameplayTutorialTests : GameTest
 	public GameplayTutorialTests ()
 	{
 		Make<Camera> ("Cam", c => c.tag = "MainCamera");
-		Make<PlayerEntity> ("Heli");
+		heli = Make<PlayerEntity> ("Heli");
+		Make<HUDHandler> ("HUD", h => h.bombText = Text ("Bombs"));
 		fire = Make<FireCannonsOnButtonPress> ("Fire", f => f.Button = Obj ("Btn").AddComponent<tk2dUIItem> ());
 		cam = Make<NewCameraController> ("Rig", c => {
 			c.cameraTransform = Obj ("View", c.transform).transform;
@@ -40,9 +42,9 @@ public class GameplayTutorialTests : GameTest
 		});
 		j1 = Enemy (p1, 28.68f, 45, 100, 100);
 		j2 = Enemy (p2, 38, 86, 147, 100);
-		s1 = Enemy (p2, 25, 120, 100, 10);
-		s2 = Enemy (p2, 25, 130, 100, 10);
-		s3 = Enemy (p2, 25, 140, 100, 10);
+		s1 = Enemy (p2, 30, 120, 100, 10);
+		s2 = Enemy (p2, 30, 130, 100, 10);
+		s3 = Enemy (p2, 30, 140, 100, 10);
 		tut = Make<GamePlayTutorialManager> ("Tutorial", t => {
 			foreach (var f in typeof (GamePlayTutorialManager).GetFields ())
 				if (f.FieldType == typeof (GameObject))
@@ -78,7 +80,7 @@ public class GameplayTutorialTests : GameTest
 	public void StepsRunInOrderAndCompletionIsStoredAtTheEnd ()
 	{
 		Until (Logged ("Forward"), () => cam.moveCameraOnZ (0.3f));
-		Assert.Equal (PlayerEntity.TUTORIAL_BOMBS, Object.FindObjectOfType<PlayerEntity> ().GetBombCount ());
+		Assert.Equal (PlayerEntity.TUTORIAL_BOMBS, heli.GetBombCount ());
 		Assert.False (s1.gameObject.activeSelf);
 		Tilt (() => tut.HasBeenThroughRotationTutorial);
 		Assert.True (tut.cannonButton.activeSelf);
@@ -94,8 +96,8 @@ public class GameplayTutorialTests : GameTest
 		Assert.True (s1.gameObject.activeSelf);
 		Tilt (Logged ("LookAtSoldiers"));
 		Assert.True (tut.BombButton.activeSelf);
-		foreach (HealthController s in new[] { s1, s2, s3 })
-			s.getHitWithDamage (10);
+		Engine.Run (0.5f);
+		heli.DropBomb ();
 		Engine.Run (1.9f);
 		Assert.False (PlayerPreferenceManager.GetHasBeenThroughGamePlayTutorial () || Constant.CachedHasBeenThroughGameplayTutorial);
 		Engine.Run (0.2f);
@@ -103,6 +105,18 @@ public class GameplayTutorialTests : GameTest
 		Assert.True (tut.TutorialCompleteNextButtonEnforcer.activeSelf);
 		Assert.Equal ("Splash:Forward:Jeep1Destroyed:Tilt:Forward2:Jeep2Destroyed:LookAtSoldiers:BombDrop", GAEventLogger.TutorialFlow);
 		Assert.Empty (Engine.Errors);
+	}
+
+	[Fact]
+	public void BombSpendsOneAndHurtsOnlyWhatLiesInItsBlast ()
+	{
+		Engine.Step ();
+		cam.AmosArray [2].LookAt (j1.transform.position);
+		HealthController near = Enemy (j1.transform.position, -90, 0, 15, 100);
+		for (int i = 0; i < 4; i++)
+			heli.DropBomb ();
+		Assert.Equal (new[] { 25f, 25, 100, 10 }, new[] { j1.health, near.health, j2.health, s1.health });
+		Assert.Equal ("0", GameObject.Find ("Bombs").GetComponent<TextMesh> ().text);
 	}
 
 	[Fact]
@@ -131,6 +145,6 @@ public class GameplayTutorialTests : GameTest
 		Engine.Step ();
 		Assert.False (tut.gameObject.activeSelf);
 		Assert.True (tut.RocketButton.activeSelf);
-		Assert.Equal (6, Object.FindObjectOfType<PlayerEntity> ().GetBombCount ());
+		Assert.Equal (6, heli.GetBombCount ());
 	}
 }

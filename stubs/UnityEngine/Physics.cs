@@ -173,7 +173,7 @@ namespace UnityEngine
 					hitInfo = new RaycastHit { collider = c, point = ray.GetPoint (d), distance = d };
 				}
 			}
-			return best <= distance;
+			return hitInfo.collider is not null;
 		}
 
 		// One physics step: bodies move, then overlaps that start, last or end send their messages.
