@@ -450,6 +450,10 @@ public class UIManager : MonoBehaviour {
 		// Pause is tweened directly instead of calling Appear; estimated time keeps the tween
 		// running while timeScale is zero.
 		LeanTween.moveLocal(Pause.gameObject, currentScript.positionTarget[0], 0.5f).setOnComplete(onPauseAppear).setUseEstimatedTime(true);
+		Time.timeScale = 0;
+		Constant.IsShowingPause = true;
+		GameObject.FindGameObjectWithTag("CameraHolder").GetComponent<NewCameraController>().LevelStarted = false;
+		Pause.gameObject.GetComponent<PauseCallbacks>().UpdateUI();
 
 		Current = Screen.Pause;
 		// Clearing Previous makes a later back press leave Pause rather than return to it.

@@ -194,6 +194,7 @@ public class MenuNavigationTests : GameTest
 	{
 		AppearDisappearScript pause = P ("Pause"), results = P ("Results");
 		Probe probe = pause.gameObject.AddComponent<Probe> ();
+		PauseTests.Callbacks (pause);
 		ui = Make<UIManager> ("UI", u => {
 			u.Pause = pause; u.FailComplete = results; u.Topbar = Topbar ();
 			u.Background = P ("Background"); u.CashPurchaseView = P ("Cash"); u.CoinPurchaseView = P ("Coin");

@@ -15,17 +15,27 @@ public class PauseTests : GameTest
 
 	public PauseTests ()
 	{
-		Make<Camera> ("Cam", c => c.tag = "MainCamera");
-		player = Make<HealthController> ("Player", h => h.tag = Constant.TAG_PLAYER);
-		player.gameObject.AddComponent<PlayerCollisionScript> ().gameObject.AddComponent<BoxCollider> ();
-		heli = player.gameObject.AddComponent<PlayerEntity> ();
-		Make<HUDHandler> ("HUD", h => h.bombText = Text ("Bombs"));
-		Make<NewCameraController> ("Rig", c => { c.tag = "CameraHolder"; c.enabled = false; });
 		AppearDisappearScript panel = Panel ("Pause");
 		panel.gameObject.AddComponent<UIManagerComponent> ();
-		pause = panel.gameObject.AddComponent<PauseCallbacks> ();
+		pause = Callbacks (panel);
+		player = pause.playerCollision;
+		heli = player.GetComponent<PlayerEntity> ();
+		Make<HUDHandler> ("HUD", h => h.bombText = Text ("Bombs"));
 		ui = Make<UIManager> ("UI", u => { u.Background = Panel ("Bg"); u.Topbar = Panel ("Top"); u.Pause = panel; });
 		pause._UIManager = ui;
+		Engine.Step ();
+		PlayerPreferenceManager.AddGold (20);
+	}
+
+	// The pause panel's callbacks with the player and the camera rig of the gameplay scene.
+	internal static PauseCallbacks Callbacks (AppearDisappearScript panel)
+	{
+		Make<Camera> ("Cam", c => c.tag = "MainCamera");
+		HealthController player = Make<HealthController> ("Player", h => h.tag = Constant.TAG_PLAYER);
+		player.gameObject.AddComponent<PlayerCollisionScript> ().gameObject.AddComponent<BoxCollider> ();
+		player.gameObject.AddComponent<PlayerEntity> ();
+		Make<NewCameraController> ("Rig", c => { c.tag = "CameraHolder"; c.enabled = false; c.LevelStarted = true; });
+		PauseCallbacks pause = panel.gameObject.AddComponent<PauseCallbacks> ();
 		pause.SelectedIconBG = Objs (3);
 		pause.UnSelectedIconBG = Objs (3);
 		pause.IconDescriptionTexts = Objs (3);
@@ -35,14 +45,11 @@ public class PauseTests : GameTest
 		pause.HealthWarning = Text ("HealthWarning");
 		pause.BombWarning = Text ("BombWarning");
 		pause.playerCollision = player;
-		Engine.Step ();
-		PlayerPreferenceManager.AddGold (20);
+		return pause;
 	}
 
 	void Pause ()
 	{
-		Time.timeScale = 0;
-		Constant.IsShowingPause = true;
 		ui.GotoPause ();
 		Engine.Run (0.6f);
 	}
@@ -66,7 +73,6 @@ public class PauseTests : GameTest
 		Assert.True (pause.SoundStateButtons [0].activeSelf && !pause.SoundStateButtons [1].activeSelf);
 		pause.OnShieldSelected ();
 		Assert.True (pause.SelectedIconBG [2].activeSelf && pause.UnSelectedIconBG [0].activeSelf && !pause.UnSelectedIconBG [2].activeSelf);
-		pause.UpdateUI ();
 		Assert.True (pause.HealthButton.activeSelf);
 		pause.OnHealthBought ();
 		Assert.Equal (player.TotalHealth, player.health);
@@ -97,6 +103,19 @@ public class PauseTests : GameTest
 		Assert.Equal ("Menus", Application.loadedLevelName);
 		Assert.True (PreferenceManager.GetJumpToLevelScreen () && Time.timeScale == 1);
 		Assert.Empty (Engine.Errors);
+	}
+
+	[Fact]
+	public void PauseFreezesGameTimeAndHidesTheRefillWithFullBombs ()
+	{
+		Pause ();
+		float t = Time.time;
+		Engine.Run (1);
+		NewCameraController cam = Object.FindObjectOfType<NewCameraController> ();
+		Assert.True (Time.time == t && !pause.BombButton.activeSelf && !cam.LevelStarted);
+		pause.OnResume ();
+		AssertResumed (true);
+		Assert.True (Time.time > t && cam.LevelStarted);
 	}
 
 	[Fact]
