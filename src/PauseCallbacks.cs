@@ -168,11 +168,13 @@ public class PauseCallbacks : MonoBehaviour {
 	}
 	
 	public void OnSoundOff () {
+		if (PlayerPreferenceManager.IsSoundOn()) PlayerPreferenceManager.ToggleSound();
 		DisableSoundButtons();
 		SoundStateButtons[(int)SoundStates.OFF].SetActive(true);
 	}
 	
 	public void OnSoundOn () {
+		if (!PlayerPreferenceManager.IsSoundOn()) PlayerPreferenceManager.ToggleSound();
 		DisableSoundButtons();
 		SoundStateButtons[(int)SoundStates.ON].SetActive(true);
 	}

@@ -70,7 +70,7 @@ public class PauseTests : GameTest
 		Pause ();
 		Assert.True (pause.SoundStateButtons [1].activeSelf);
 		pause.OnSoundOff ();
-		Assert.True (pause.SoundStateButtons [0].activeSelf && !pause.SoundStateButtons [1].activeSelf);
+		Assert.True (pause.SoundStateButtons [0].activeSelf && !pause.SoundStateButtons [1].activeSelf && !PlayerPreferenceManager.IsSoundOn ());
 		pause.OnShieldSelected ();
 		Assert.True (pause.SelectedIconBG [2].activeSelf && pause.UnSelectedIconBG [0].activeSelf && !pause.UnSelectedIconBG [2].activeSelf);
 		Assert.True (pause.HealthButton.activeSelf);
