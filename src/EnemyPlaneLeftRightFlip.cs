@@ -28,16 +28,16 @@ public class EnemyPlaneLeftRightFlip : MonoBehaviour {
 		
 		if(CurrentX < LastX)
 		{
-			// Abs of DeltaAngle only caps magnitude, so once the limit is reached in one direction
-			// a reverse turn still proceeds because it brings the yaw back under the cap.
-			if(Mathf.Abs(Mathf.DeltaAngle(transform.rotation.eulerAngles.y, InitialRotation.eulerAngles.y)) < FlipAngle)
+			// The signed yaw offset toward the turning side is tested, so each turn stops at its
+			// own FlipAngle limit and the turn back is always free.
+			if(Mathf.DeltaAngle(InitialRotation.eulerAngles.y, transform.rotation.eulerAngles.y) < FlipAngle)
 			{
 				transform.Rotate(Vector3.up, Time.deltaTime * Speed);
 			}
 		}
 		else if (CurrentX > LastX)
 		{
-			if(Mathf.Abs(Mathf.DeltaAngle(InitialRotation.eulerAngles.y, transform.rotation.eulerAngles.y)) < FlipAngle)
+			if(Mathf.DeltaAngle(transform.rotation.eulerAngles.y, InitialRotation.eulerAngles.y) < FlipAngle)
 			{
 				transform.Rotate(Vector3.up,Time.deltaTime * -1* Speed);
 			}

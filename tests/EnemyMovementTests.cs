@@ -34,17 +34,13 @@ public class EnemyMovementTests : GameTest
 		GameObject spots = Points (new Vector3 (1, 2, 0), new Vector3 (3, 4, 0), new Vector3 (5, 6, 0), new Vector3 (7, 8, 0));
 		var ghost = Make<TeleportScript> ("Ghost", t => t.source = spots);
 		var heli = Make<EnemyHeliStrafe> ("Heli", h => h.IsDipEnabled = true);
-		var jet = Make<EnemyPlaneLeftRightFlip> ("Jet");
 		var glider = Make<EnemyGliderMove> ("Glider", g => g.Speed = 10);
 		var sky = Make<ParallaxHandler> ("Sky", p => p.gameObject.AddComponent<MeshRenderer> ());
 		var ground = Make<TestParallaxMovement> ("Ground");
 		Engine.Step ();
-		for (int f = 0; f < 120; f++, Engine.Step ()) {
+		for (int f = 0; f < 120; f++, Engine.Step ())
 			heli.transform.position += new Vector3 (0.1f, -0.1f, 0);
-			jet.transform.position -= new Vector3 (0.1f, 0, 0);
-		}
 		Assert.True (Mathf.Abs (heli.transform.eulerAngles.y - 330) < 1 && Mathf.Abs (heli.transform.eulerAngles.x - 350) < 1);
-		Assert.InRange (jet.transform.eulerAngles.y, 39f, 41f);
 		Assert.Equal (-10 * Time.time, glider.transform.position.x, 2);
 		Assert.Equal (100 * Time.time, ground.transform.position.z, 2);
 		Assert.Equal (-0.1f, sky.textureOffset.y, 2);
@@ -55,6 +51,19 @@ public class EnemyMovementTests : GameTest
 		Engine.Run (5.1f);
 		Assert.Equal (0, sky.SPEED);
 		Assert.Empty (Engine.Errors);
+	}
+
+	[Fact]
+	public void PlaneTurnsBothWaysUpToFlipAngle ()
+	{
+		var jet = Make<EnemyPlaneLeftRightFlip> ("Jet");
+		string seen = "";
+		foreach (int dx in new[] { -1, 1, -1 }) {
+			for (int f = 0; f < 300; f++, Engine.Step ())
+				jet.transform.position += Vector3.right * dx;
+			seen += Mathf.RoundToInt (Mathf.DeltaAngle (0, jet.transform.eulerAngles.y)) + " ";
+		}
+		Assert.Equal ("40 -40 40 ", seen);
 	}
 
 	[Fact]
