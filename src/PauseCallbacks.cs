@@ -168,13 +168,17 @@ public class PauseCallbacks : MonoBehaviour {
 	}
 	
 	public void OnSoundOff () {
-		if (PlayerPreferenceManager.IsSoundOn()) PlayerPreferenceManager.ToggleSound();
+		if (PlayerPreferenceManager.IsSoundOn()) {
+			PlayerPreferenceManager.ToggleSound();
+		}
 		DisableSoundButtons();
 		SoundStateButtons[(int)SoundStates.OFF].SetActive(true);
 	}
 	
 	public void OnSoundOn () {
-		if (!PlayerPreferenceManager.IsSoundOn()) PlayerPreferenceManager.ToggleSound();
+		if (!PlayerPreferenceManager.IsSoundOn()) {
+			PlayerPreferenceManager.ToggleSound();
+		}
 		DisableSoundButtons();
 		SoundStateButtons[(int)SoundStates.ON].SetActive(true);
 	}

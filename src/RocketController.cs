@@ -69,7 +69,8 @@ public class RocketController : MonoBehaviour {
 				HealthController hc = null;
 				for (Transform t = c.transform; t != null && hc == null; t = t.parent) hc = t.GetComponent<HealthController>();
 				if (hc != null && hc.health > 0 && hc.transform.root != transform.root) {
-					if (hc.GetComponent<PlayerCollisionScript>() != null) hc.GetComponent<PlayerCollisionScript>().damagePlayer(damage);
+					PlayerCollisionScript player = hc.GetComponent<PlayerCollisionScript>();
+					if (player != null) player.damagePlayer(damage);
 					else hc.getHitWithDamage(damage);
 					return false;
 				}
