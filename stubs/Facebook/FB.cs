@@ -12,9 +12,7 @@ public static class FB {
 
 	public static bool IsInitialized { get; private set; }
 	public static bool IsLoggedIn { get; private set; }
-	public static string UserId { get; private set; }
-	// Set by the host: the user who logs in, the friend list, the ids the invite dialog returns.
-	public static User TestUser;
+	// Set by the host: the friend list and the ids the invite dialog returns.
 	public static List<User> Friends = new List<User> ();
 	public static List<string> InviteAnswer = new List<string> ();
 	// Each score, feed post, gift and app request, one line each.
@@ -30,8 +28,6 @@ public static class FB {
 	static void Clear ()
 	{
 		IsInitialized = IsLoggedIn = false;
-		UserId = null;
-		TestUser = new User { Id = "100001", FirstName = "Test", LastName = "User" };
 		Friends.Clear ();
 		InviteAnswer.Clear ();
 		Posts.Clear ();
@@ -45,19 +41,17 @@ public static class FB {
 
 	public static void Login (string scope, Action<string> callback)
 	{
-		if (!IsInitialized || TestUser == null) {
-			callback (IsInitialized ? "No user" : "Not initialised");
+		if (!IsInitialized) {
+			callback ("Not initialised");
 			return;
 		}
 		IsLoggedIn = true;
-		UserId = TestUser.Id;
 		callback (null);
 	}
 
 	public static void Logout ()
 	{
 		IsLoggedIn = false;
-		UserId = null;
 	}
 
 	public static void GetFriends (Action<List<User>, string> callback)

@@ -5,6 +5,6 @@ namespace GoogleMobileAds.Api {
 
 	public class AdFailedToLoadEventArgs : EventArgs {
 
-		public string Message { get; set; }
+		public string Message { get; }
 	}
 }

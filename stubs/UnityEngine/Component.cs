@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: components, behaviours and scripts (MonoBehaviour) with Invoke and
 // coroutines, and the yield instructions coroutines wait on.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -24,22 +23,14 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Collider collider { get { return go.collider; } }
 		public Renderer renderer { get { return go.renderer; } }
-		public AudioSource audio { get { return go.audio; } }
-		public Camera camera { get { return go.camera; } }
-		public Animation animation { get { return go.animation; } }
-		public ParticleSystem particleSystem { get { return go.particleSystem; } }
 
 		public bool CompareTag (string tag) { return go.CompareTag (tag); }
-		public Component GetComponent (Type type) { return go.GetComponent (type); }
 		public T GetComponent<T> () where T : Component { return go.GetComponent<T> (); }
-		public T[] GetComponents<T> () where T : Component { return go.GetComponents<T> (); }
 		public T GetComponentInChildren<T> () where T : Component { return go.GetComponentInChildren<T> (); }
 		public T[] GetComponentsInChildren<T> () where T : Component { return go.GetComponentsInChildren<T> (false); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive) where T : Component { return go.GetComponentsInChildren<T> (includeInactive); }
-		public void SendMessage (string methodName) { go.SendMessage (methodName); }
-		public void SendMessage (string methodName, object value) { go.SendMessage (methodName, value); }
-		public void SendMessage (string methodName, SendMessageOptions options) { go.SendMessage (methodName, options); }
-		public void SendMessage (string methodName, object value, SendMessageOptions options) { go.SendMessage (methodName, value, options); }
+		public void SendMessage (string methodName) { go.SendMessage (methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage (string methodName, SendMessageOptions options) { go.SendMessage (methodName, null, options); }
 	}
 
 	public class Behaviour : Component
@@ -57,8 +48,6 @@ namespace UnityEngine
 					Engine.Call ((MonoBehaviour)this, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return isEnabled && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -67,31 +56,19 @@ namespace UnityEngine
 
 		public static void print (object message) { Debug.Log (message); }
 
-		public void Invoke (string methodName, float time) { Engine.AddInvoke (this, methodName, time, 0f); }
-
-		public void InvokeRepeating (string methodName, float time, float repeatRate) { Engine.AddInvoke (this, methodName, time, repeatRate); }
-
-		public void CancelInvoke () { Engine.invokes.RemoveAll (i => ReferenceEquals (i.owner, this)); }
+		public void Invoke (string methodName, float time) { Engine.AddInvoke (this, methodName, time); }
 
 		public void CancelInvoke (string methodName) { Engine.invokes.RemoveAll (i => ReferenceEquals (i.owner, this) && i.method == methodName); }
 
-		public bool IsInvoking (string methodName) { return Engine.invokes.Exists (i => ReferenceEquals (i.owner, this) && i.method == methodName); }
-
 		public Coroutine StartCoroutine (IEnumerator routine) { return Engine.StartRoutine (this, routine, null); }
 
-		public Coroutine StartCoroutine (string methodName) { return StartCoroutine (methodName, null); }
-
-		public Coroutine StartCoroutine (string methodName, object value)
+		public Coroutine StartCoroutine (string methodName)
 		{
-			IEnumerator routine = Engine.CallMethod (this, methodName, value, value != null) as IEnumerator;
+			IEnumerator routine = Engine.CallMethod (this, methodName, null, false) as IEnumerator;
 			return routine == null ? null : Engine.StartRoutine (this, routine, methodName);
 		}
 
 		public void StopCoroutine (string methodName) { Engine.StopRoutines (c => ReferenceEquals (c.owner, this) && c.method == methodName); }
-
-		public void StopCoroutine (IEnumerator routine) { Engine.StopRoutines (c => ReferenceEquals (c.routine, routine)); }
-
-		public void StopCoroutine (Coroutine routine) { Engine.StopRoutines (c => ReferenceEquals (c, routine)); }
 
 		public void StopAllCoroutines () { Engine.StopRoutines (c => ReferenceEquals (c.owner, this)); }
 	}

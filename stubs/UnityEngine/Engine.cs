@@ -15,7 +15,7 @@ namespace UnityEngine
 		{
 			internal MonoBehaviour owner;
 			internal string method;
-			internal float due, repeat;
+			internal float due;
 		}
 
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
@@ -51,10 +51,7 @@ namespace UnityEngine
 			Broadcast ("Update");
 			foreach (InvokeCall call in invokes.ToArray ())
 				if (call.due <= Time.time && invokes.Contains (call)) {
-					if (call.repeat > 0f)
-						call.due += call.repeat;
-					else
-						invokes.Remove (call);
+					invokes.Remove (call);
 					if (call.owner && call.owner.gameObject.activeInHierarchy)
 						CallMethod (call.owner, call.method, null, false);
 				}
@@ -192,9 +189,9 @@ namespace UnityEngine
 					ActivationChanged (child.gameObject, was);
 		}
 
-		internal static void AddInvoke (MonoBehaviour owner, string method, float time, float repeat)
+		internal static void AddInvoke (MonoBehaviour owner, string method, float time)
 		{
-			invokes.Add (new InvokeCall { owner = owner, method = method, due = Time.time + time, repeat = repeat });
+			invokes.Add (new InvokeCall { owner = owner, method = method, due = Time.time + time });
 		}
 
 		internal static Coroutine StartRoutine (MonoBehaviour owner, IEnumerator routine, string method)
@@ -275,7 +272,6 @@ namespace UnityEngine
 				DestroyNow (entry.Key);
 			if (Application.pendingLevel != null) {
 				Application.pendingLevel = null;
-				Time.timeSinceLevelLoad = 0f;
 				foreach (GameObject go in objects.ToArray ())
 					if (go.transform.parent is null && !go.kept)
 						DestroyNow (go);
@@ -396,7 +392,6 @@ namespace UnityEngine
 			GameObject copy = new GameObject (source.name, false);
 			copy.SetActiveRaw (false);
 			copy.tag = source.tag;
-			copy.layer = source.layer;
 			copy.transform.Copy (source.transform);
 			map [source] = copy;
 			map [source.transform] = copy.transform;

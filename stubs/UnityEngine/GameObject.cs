@@ -11,10 +11,6 @@ namespace UnityEngine
 		bool active = true;
 		string tagName = "Untagged";
 
-		public int layer;
-
-		public GameObject () : this ("New Game Object") { }
-
 		public GameObject (string name) : this (name, true) { }
 
 		internal GameObject (string name, bool register)
@@ -58,9 +54,6 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider> (); } }
 		public Renderer renderer { get { return GetComponent<Renderer> (); } }
 		public AudioSource audio { get { return GetComponent<AudioSource> (); } }
-		public Camera camera { get { return GetComponent<Camera> (); } }
-		public Animation animation { get { return GetComponent<Animation> (); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem> (); } }
 
 		internal Component Attach (Type type)
 		{
@@ -129,12 +122,6 @@ namespace UnityEngine
 				Collect (child.gameObject, includeInactive, found);
 		}
 
-		public void SendMessage (string methodName) { SendMessage (methodName, null, SendMessageOptions.RequireReceiver); }
-
-		public void SendMessage (string methodName, object value) { SendMessage (methodName, value, SendMessageOptions.RequireReceiver); }
-
-		public void SendMessage (string methodName, SendMessageOptions options) { SendMessage (methodName, null, options); }
-
 		public void SendMessage (string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -146,12 +133,6 @@ namespace UnityEngine
 				Debug.LogError ("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (Transform t in GetComponentsInChildren<Transform> ())
-				t.gameObject.SendMessage (methodName, value, SendMessageOptions.DontRequireReceiver);
-		}
-
 		public static GameObject Find (string name)
 		{
 			foreach (GameObject go in Engine.objects.ToArray ())
@@ -159,8 +140,6 @@ namespace UnityEngine
 					return go;
 			return null;
 		}
-
-		public static GameObject FindWithTag (string tag) { return FindGameObjectWithTag (tag); }
 
 		public static GameObject FindGameObjectWithTag (string tag)
 		{

@@ -10,40 +10,27 @@ namespace UnityEngine
 		public const float Infinity = float.PositiveInfinity;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Epsilon = float.Epsilon;
 
 		public static float Abs (float f) { return Math.Abs (f); }
-		public static int Abs (int value) { return Math.Abs (value); }
 		public static float Min (float a, float b) { return a < b ? a : b; }
 		public static int Min (int a, int b) { return a < b ? a : b; }
-		public static float Max (float a, float b) { return a > b ? a : b; }
 		public static int Max (int a, int b) { return a > b ? a : b; }
 		public static float Sign (float f) { return f >= 0f ? 1f : -1f; }
-		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
 		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
 		public static float Sin (float f) { return (float)Math.Sin (f); }
 		public static float Cos (float f) { return (float)Math.Cos (f); }
 		public static float Tan (float f) { return (float)Math.Tan (f); }
-		public static float Asin (float f) { return (float)Math.Asin (f); }
-		public static float Acos (float f) { return (float)Math.Acos (f); }
-		public static float Atan (float f) { return (float)Math.Atan (f); }
 		public static float Atan2 (float y, float x) { return (float)Math.Atan2 (y, x); }
 		public static float Floor (float f) { return (float)Math.Floor (f); }
-		public static float Ceil (float f) { return (float)Math.Ceiling (f); }
 		public static float Round (float f) { return (float)Math.Round (f, MidpointRounding.ToEven); }
-		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
-		public static int CeilToInt (float f) { return (int)Math.Ceiling (f); }
 		public static int RoundToInt (float f) { return (int)Math.Round (f, MidpointRounding.ToEven); }
-		public static bool Approximately (float a, float b) { return Math.Abs (b - a) < Math.Max (1E-06f * Math.Max (Math.Abs (a), Math.Abs (b)), 1.1E-44f); }
 
 		public static float Clamp (float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static int Clamp (int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 		public static float Clamp01 (float value) { return Clamp (value, 0f, 1f); }
 
 		public static float Lerp (float from, float to, float t) { return from + (to - from) * Clamp01 (t); }
-		public static float InverseLerp (float from, float to, float value) { return from == to ? 0f : Clamp01 ((value - from) / (to - from)); }
 		public static float Repeat (float t, float length) { return t - Floor (t / length) * length; }
-		public static float PingPong (float t, float length) { t = Repeat (t, length * 2f); return length - Abs (t - length); }
 
 		public static float DeltaAngle (float current, float target)
 		{
@@ -75,11 +62,8 @@ namespace UnityEngine
 		public static Color green { get { return new Color (0f, 1f, 0f); } }
 		public static Color blue { get { return new Color (0f, 0f, 1f); } }
 		public static Color white { get { return new Color (1f, 1f, 1f); } }
-		public static Color black { get { return new Color (0f, 0f, 0f); } }
 		public static Color yellow { get { return new Color (1f, 0.921568632f, 0.0156862754f); } }
 		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f); } }
-		public static Color grey { get { return gray; } }
-		public static Color clear { get { return new Color (0f, 0f, 0f, 0f); } }
 
 		public static Color Lerp (Color a, Color b, float t)
 		{
@@ -96,16 +80,9 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y, width, height;
+		public float width, height;
 
-		public Rect (float left, float top, float width, float height) { x = left; y = top; this.width = width; this.height = height; }
-
-		public float xMin { get { return x; } }
-		public float yMin { get { return y; } }
-		public float xMax { get { return x + width; } }
-		public float yMax { get { return y + height; } }
-
-		public bool Contains (Vector2 point) { return point.x >= x && point.x < xMax && point.y >= y && point.y < yMax; }
+		public Rect (float left, float top, float width, float height) { this.width = width; this.height = height; }
 	}
 
 	public struct Bounds
@@ -114,16 +91,9 @@ namespace UnityEngine
 
 		public Bounds (Vector3 center, Vector3 size) { c = center; e = size * 0.5f; }
 
-		public Vector3 center { get { return c; } set { c = value; } }
-		public Vector3 size { get { return e * 2f; } set { e = value * 0.5f; } }
-		public Vector3 extents { get { return e; } set { e = value; } }
+		public Vector3 size { get { return e * 2f; } }
 		public Vector3 min { get { return c - e; } }
 		public Vector3 max { get { return c + e; } }
-
-		public bool Contains (Vector3 p)
-		{
-			return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
-		}
 
 		public bool Intersects (Bounds o)
 		{
@@ -169,8 +139,8 @@ namespace UnityEngine
 
 		public Ray (Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
 
-		public Vector3 origin { get { return o; } set { o = value; } }
-		public Vector3 direction { get { return d; } set { d = value.normalized; } }
+		public Vector3 origin { get { return o; } }
+		public Vector3 direction { get { return d; } }
 
 		public Vector3 GetPoint (float distance) { return o + d * distance; }
 	}
@@ -179,31 +149,18 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform { get { return collider is null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider is null ? null : collider.attachedRigidbody; } }
 	}
 
 	public static class Random
 	{
-		static int seedValue;
 		static System.Random rng = new System.Random (0);
 
-		public static int seed { get { return seedValue; } set { seedValue = value; rng = new System.Random (value); } }
+		public static int seed { set { rng = new System.Random (value); } }
 
 		public static float value { get { return (float)rng.NextDouble (); } }
 
 		public static float Range (float min, float max) { return min + (max - min) * (float)rng.NextDouble (); }
 
 		public static int Range (int min, int max) { return max <= min ? min : rng.Next (min, max); }
-
-		public static Vector3 insideUnitSphere
-		{
-			get {
-				Vector3 v;
-				do v = new Vector3 (Range (-1f, 1f), Range (-1f, 1f), Range (-1f, 1f)); while (v.sqrMagnitude > 1f);
-				return v;
-			}
-		}
 	}
 }

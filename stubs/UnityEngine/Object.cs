@@ -16,8 +16,6 @@ namespace UnityEngine
 
 		internal static int NextId () { return ++nextId; }
 
-		public int GetInstanceID () { return id; }
-
 		static bool Dead (Object o) { return ReferenceEquals (o, null) || o.destroyed; }
 
 		public static implicit operator bool (Object o) { return !Dead (o); }
@@ -49,12 +47,6 @@ namespace UnityEngine
 		{
 			if (obj)
 				Engine.ScheduleDestroy (obj, t);
-		}
-
-		public static void DestroyImmediate (Object obj)
-		{
-			if (obj)
-				Engine.DestroyNow (obj);
 		}
 
 		public static void DontDestroyOnLoad (Object target)
@@ -92,31 +84,21 @@ namespace UnityEngine
 	public sealed class SerializeField : Attribute { }
 
 	[AttributeUsage (AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
-
-	[AttributeUsage (AttributeTargets.Field)]
 	public sealed class RangeAttribute : Attribute
 	{
-		public readonly float min, max;
-		public RangeAttribute (float min, float max) { this.min = min; this.max = max; }
+		public RangeAttribute (float min, float max) { }
 	}
 
 	public enum Space { World, Self }
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse, VelocityChange }
 
 	[Flags]
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126 }
+	public enum RigidbodyConstraints { FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { IPhonePlayer, Android }
 
-	public enum KeyCode
-	{
-		None, Backspace, Tab, Return, Escape, Space,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow, DownArrow, RightArrow, LeftArrow, LeftShift, RightShift, LeftControl, Mouse0, Mouse1, Mouse2
-	}
+	public enum KeyCode { Escape, Space, F, S, W, UpArrow, DownArrow, RightArrow, LeftArrow }
 }

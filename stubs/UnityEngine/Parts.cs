@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: renderers, materials, text, sound, cameras, animation, particles
 // and textures as plain state holders (nothing is drawn or heard), and the Android JNI entry.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,21 +10,9 @@ namespace UnityEngine
 
 		public bool enabled { get; set; } = true;
 
-		public Material material
-		{
-			get { return materials [0]; }
-			set { materials [0] = value; }
-		}
+		public Material material { get { return materials [0]; } }
 
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-
-		public Material[] materials
-		{
-			get { return mats ??= new Material[] { new Material () }; }
-			set { mats = value; }
-		}
-
-		public Bounds bounds { get { return new Bounds (transform.position, transform.lossyScale); } }
+		public Material[] materials { get { return mats ??= new Material[] { new Material () }; } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -35,19 +22,6 @@ namespace UnityEngine
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2> ();
 
 		public Color color = Color.white;
-		public Texture mainTexture;
-
-		public Material () { }
-
-		public Material (Material source)
-		{
-			color = source.color;
-			mainTexture = source.mainTexture;
-			foreach (KeyValuePair<string, Vector2> pair in source.offsets)
-				offsets [pair.Key] = pair.Value;
-		}
-
-		public Vector2 mainTextureOffset { get { return GetTextureOffset ("_MainTex"); } set { SetTextureOffset ("_MainTex", value); } }
 
 		public Vector2 GetTextureOffset (string propertyName)
 		{
@@ -61,31 +35,17 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
-		public int fontSize;
-		public float characterSize = 1f;
 	}
 
-	public class AudioClip : Object
-	{
-		public float length;
-	}
+	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1f;
-		public bool loop, mute, playOnAwake;
-		// What the host can read back: the clips given to PlayOneShot, in order.
-		public readonly List<AudioClip> oneShots = new List<AudioClip> ();
-
 		public bool isPlaying { get; private set; }
 
 		public void Play () { isPlaying = true; }
 		public void Pause () { isPlaying = false; }
-		public void Stop () { isPlaying = false; }
-		public void PlayOneShot (AudioClip clip) { oneShots.Add (clip); }
-		public void PlayOneShot (AudioClip clip, float volumeScale) { oneShots.Add (clip); }
+		public void PlayOneShot (AudioClip clip) { }
 	}
 
 	public class Camera : Behaviour
@@ -94,7 +54,6 @@ namespace UnityEngine
 		public bool orthographic;
 		public float orthographicSize = 5f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 
 		public static Camera main
 		{
@@ -152,20 +111,9 @@ namespace UnityEngine
 		}
 	}
 
-	public class AnimationClip : Object
-	{
-		public float length;
-	}
-
 	public class Animation : Behaviour
 	{
 		string playing;
-
-		public AnimationClip clip;
-
-		public bool isPlaying { get { return playing != null; } }
-
-		public bool Play () { return Play (clip is null ? "" : clip.name); }
 
 		public bool Play (string animation)
 		{
@@ -173,24 +121,10 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void CrossFade (string animation) { Play (animation); }
-
 		public bool IsPlaying (string name) { return playing == name; }
-
-		public void Stop () { playing = null; }
 	}
 
-	public class ParticleSystem : Component
-	{
-		public bool loop = true;
-		public bool enableEmission = true;
-
-		public bool isPlaying { get; private set; }
-
-		public void Play () { isPlaying = true; }
-		public void Stop () { isPlaying = false; }
-		public void Emit (int count) { }
-	}
+	public class ParticleSystem : Component { }
 
 	public class Texture : Object
 	{
@@ -215,9 +149,5 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface IAchievement
-	{
-		string id { get; set; }
-		double percentCompleted { get; set; }
-	}
+	public interface IAchievement { }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: a plain physics. Rigidbodies move by their velocity, colliders are
 // boxes (their size, or the transform's scale) tested by their world bounds, and overlaps send the
-// trigger and collision messages. NavMeshAgent walks straight to its destination.
-using System;
+// trigger and collision messages the scripts handle. NavMeshAgent walks straight to its destination.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -23,16 +22,15 @@ namespace UnityEngine
 			}
 		}
 
-		internal virtual Vector3 BoxCenter { get { return Vector3.zero; } }
 		internal virtual Vector3 BoxSize { get { return Vector3.one; } }
 
 		public Bounds bounds
 		{
 			get {
-				Bounds b = new Bounds (transform.TransformPoint (BoxCenter), Vector3.zero);
+				Bounds b = new Bounds (transform.position, Vector3.zero);
 				Vector3 h = BoxSize * 0.5f;
 				for (int i = 0; i < 8; i++)
-					b.Encapsulate (transform.TransformPoint (BoxCenter + new Vector3 ((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z)));
+					b.Encapsulate (transform.TransformPoint (new Vector3 ((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z)));
 				return b;
 			}
 		}
@@ -43,26 +41,22 @@ namespace UnityEngine
 			float d;
 			if (!bounds.IntersectRay (ray, out d) || d > distance)
 				return false;
-			hitInfo = new RaycastHit { collider = this, point = ray.GetPoint (d), distance = d };
+			hitInfo = new RaycastHit { collider = this, point = ray.GetPoint (d) };
 			return true;
 		}
 	}
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
-		internal override Vector3 BoxCenter { get { return center; } }
 		internal override Vector3 BoxSize { get { return size; } }
 	}
 
 	public class WheelCollider : Collider
 	{
-		public float rpm { get; set; }
+		public float rpm { get; }
 		public float steerAngle { get; set; }
-		public float motorTorque { get; set; }
-		public float brakeTorque { get; set; }
 	}
 
 	public class Rigidbody : Component
@@ -70,24 +64,18 @@ namespace UnityEngine
 		public Vector3 velocity { get; set; }
 		public Vector3 angularVelocity { get; set; }
 		public Vector3 centerOfMass { get; set; }
-		public float mass { get; set; } = 1f;
-		public float drag { get; set; }
-		public bool useGravity { get; set; }
 		public bool isKinematic { get; set; }
 		public RigidbodyConstraints constraints { get; set; }
 
 		public void AddForce (Vector3 force) { AddForce (force, ForceMode.Force); }
 
+		// A mass of 1: a force adds itself to the velocity over a second, the other modes at once.
 		public void AddForce (Vector3 force, ForceMode mode)
 		{
-			if (mode == ForceMode.Force || mode == ForceMode.Impulse)
-				force = force / mass;
-			if (mode == ForceMode.Force || mode == ForceMode.Acceleration)
-				force = force * Time.deltaTime;
-			velocity += force;
+			velocity += mode == ForceMode.Force ? force * Time.deltaTime : force;
 		}
 
-		public void AddTorque (Vector3 torque) { angularVelocity += torque / mass * Time.deltaTime; }
+		public void AddTorque (Vector3 torque) { angularVelocity += torque * Time.deltaTime; }
 
 		public void WakeUp () { }
 
@@ -95,9 +83,6 @@ namespace UnityEngine
 		{
 			if (isKinematic || (constraints & RigidbodyConstraints.FreezePosition) == RigidbodyConstraints.FreezePosition)
 				return;
-			if (useGravity)
-				velocity += Physics.gravity * dt;
-			velocity = velocity * Math.Max (0f, 1f - drag * dt);
 			transform.position += velocity * dt;
 			if (angularVelocity.sqrMagnitude > 0f && (constraints & RigidbodyConstraints.FreezeRotation) != RigidbodyConstraints.FreezeRotation)
 				transform.rotation = Quaternion.AngleAxis (angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
@@ -106,24 +91,17 @@ namespace UnityEngine
 
 	public class Collision
 	{
-		internal Collision (Collider other, Vector3 relativeVelocity)
-		{
-			collider = other;
-			this.relativeVelocity = relativeVelocity;
-		}
+		internal Collision (Collider other) { collider = other; }
 
 		public Collider collider { get; private set; }
-		public Vector3 relativeVelocity { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3 (0f, -9.81f, 0f);
 		internal static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)> ();
-		static Dictionary<(Collider, Collider), bool> touching = new Dictionary<(Collider, Collider), bool> ();
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
 
 		internal static List<Collider> Colliders ()
 		{
@@ -136,25 +114,16 @@ namespace UnityEngine
 			return found;
 		}
 
-		public static void IgnoreCollision (Collider collider1, Collider collider2) { IgnoreCollision (collider1, collider2, true); }
-
-		public static void IgnoreCollision (Collider collider1, Collider collider2, bool ignore)
+		public static void IgnoreCollision (Collider collider1, Collider collider2)
 		{
-			if (ignore) {
-				ignored.Add ((collider1, collider2));
-				ignored.Add ((collider2, collider1));
-			} else {
-				ignored.Remove ((collider1, collider2));
-				ignored.Remove ((collider2, collider1));
-			}
+			ignored.Add ((collider1, collider2));
+			ignored.Add ((collider2, collider1));
 		}
 
 		public static Collider[] OverlapSphere (Vector3 position, float radius)
 		{
 			return Colliders ().FindAll (c => c.bounds.SqrDistance (position) <= radius * radius).ToArray ();
 		}
-
-		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float maxDistance) { return SphereCast (ray.origin, 0f, ray.direction, out hitInfo, maxDistance); }
 
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return SphereCast (origin, 0f, direction, out hitInfo, maxDistance); }
 
@@ -170,13 +139,15 @@ namespace UnityEngine
 				// As in Unity, a collider the cast starts inside is not hit.
 				if (b.IntersectRay (ray, out d) && d > 0f && d <= distance && d < best) {
 					best = d;
-					hitInfo = new RaycastHit { collider = c, point = ray.GetPoint (d), distance = d };
+					hitInfo = new RaycastHit { collider = c, point = ray.GetPoint (d) };
 				}
 			}
 			return best <= distance;
 		}
 
-		// One physics step: bodies move, then overlaps that start, last or end send their messages.
+		// One physics step: bodies move, then overlaps send the messages the scripts handle: a trigger
+		// overlap OnTriggerEnter as it starts and OnTriggerStay while it lasts, a collision
+		// OnCollisionEnter as it starts.
 		internal static void Step (float dt)
 		{
 			foreach (GameObject go in Engine.objects.ToArray ())
@@ -184,7 +155,7 @@ namespace UnityEngine
 					foreach (Rigidbody body in go.GetComponents<Rigidbody> ())
 						body.Move (dt);
 			List<Collider> all = Colliders ();
-			Dictionary<(Collider, Collider), bool> now = new Dictionary<(Collider, Collider), bool> ();
+			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)> ();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++) {
 					Collider a = all [i], b = all [j];
@@ -193,22 +164,17 @@ namespace UnityEngine
 						continue;
 					if (!a.bounds.Intersects (b.bounds))
 						continue;
-					bool trigger = a.isTrigger || b.isTrigger;
-					now [(a, b)] = trigger;
-					Vector3 relative = (ra is null ? Vector3.zero : ra.velocity) - (rb is null ? Vector3.zero : rb.velocity);
-					string message = (trigger ? "OnTrigger" : "OnCollision") + (touching.ContainsKey ((a, b)) ? "Stay" : "Enter");
-					Send (a, b, message, trigger, relative);
+					now.Add ((a, b));
+					bool staying = touching.Contains ((a, b));
+					if (a.isTrigger || b.isTrigger) {
+						Deliver (a, staying ? "OnTriggerStay" : "OnTriggerEnter", b);
+						Deliver (b, staying ? "OnTriggerStay" : "OnTriggerEnter", a);
+					} else if (!staying) {
+						Deliver (a, "OnCollisionEnter", new Collision (b));
+						Deliver (b, "OnCollisionEnter", new Collision (a));
+					}
 				}
-			foreach (KeyValuePair<(Collider, Collider), bool> pair in touching)
-				if (!now.ContainsKey (pair.Key) && pair.Key.Item1 && pair.Key.Item2)
-					Send (pair.Key.Item1, pair.Key.Item2, pair.Value ? "OnTriggerExit" : "OnCollisionExit", pair.Value, Vector3.zero);
 			touching = now;
-		}
-
-		static void Send (Collider a, Collider b, string message, bool trigger, Vector3 relative)
-		{
-			Deliver (a, message, trigger ? (object)b : new Collision (b, relative));
-			Deliver (b, message, trigger ? (object)a : new Collision (a, -relative));
 		}
 
 		static void Deliver (Collider to, string message, object arg)
@@ -225,7 +191,6 @@ namespace UnityEngine
 		{
 			ignored.Clear ();
 			touching.Clear ();
-			gravity = new Vector3 (0f, -9.81f, 0f);
 		}
 	}
 
@@ -234,11 +199,8 @@ namespace UnityEngine
 		Vector3 target;
 
 		public float speed = 3.5f;
-		public float stoppingDistance;
 		public bool hasPath { get; private set; }
-		public Vector3 velocity { get; private set; }
-		public Vector3 destination { get { return target; } set { SetDestination (value); } }
-		public float remainingDistance { get { return hasPath ? Vector3.Distance (transform.position, target) : 0f; } }
+		public Vector3 destination { get { return target; } }
 
 		public bool SetDestination (Vector3 target)
 		{
@@ -247,21 +209,16 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void Stop () { hasPath = false; velocity = Vector3.zero; }
-
 		internal void Move (float dt)
 		{
 			if (!hasPath || !enabled)
 				return;
 			Vector3 from = transform.position, to = Vector3.MoveTowards (from, target, speed * dt);
-			velocity = dt > 0f ? (to - from) / dt : Vector3.zero;
 			transform.position = to;
 			if ((to - from).sqrMagnitude > 0f)
 				transform.rotation = Quaternion.LookRotation (to - from);
-			if (Vector3.Distance (to, target) <= Math.Max (stoppingDistance, 1E-4f)) {
+			if (Vector3.Distance (to, target) <= 1E-4f)
 				hasPath = false;
-				velocity = Vector3.zero;
-			}
 		}
 	}
 }

@@ -11,10 +11,8 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float timeSinceLevelLoad { get; internal set; }
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 
 		internal static void Advance (float seconds)
 		{
@@ -23,12 +21,11 @@ namespace UnityEngine
 			realtimeSinceStartup += seconds;
 			deltaTime = seconds * timeScale;
 			time += deltaTime;
-			timeSinceLevelLoad += deltaTime;
 		}
 
 		internal static void Reset ()
 		{
-			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
 			frameCount = 0;
 			timeScale = 1f;
 		}
@@ -36,24 +33,19 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode> (), down = new HashSet<KeyCode> (), up = new HashSet<KeyCode> (), tapped = new HashSet<KeyCode> ();
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode> (), down = new HashSet<KeyCode> (), tapped = new HashSet<KeyCode> ();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float> ();
-		static readonly HashSet<string> buttons = new HashSet<string> ();
 		static readonly bool[] mouse = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
 
 		public static Vector3 acceleration { get; set; }
 		public static Vector3 mousePosition { get; set; }
 		public static bool multiTouchEnabled { get; set; }
-		public static int touchCount { get { return 0; } }
-		public static bool anyKey { get { return held.Count > 0 || Array.IndexOf (mouse, true) >= 0; } }
-		public static bool anyKeyDown { get { return down.Count > 0 || Array.IndexOf (mouseDown, true) >= 0; } }
 
 		public static bool GetKey (KeyCode key) { return held.Contains (key); }
 		public static bool GetKeyDown (KeyCode key) { return down.Contains (key); }
-		public static bool GetKeyUp (KeyCode key) { return up.Contains (key); }
 		public static float GetAxis (string axisName) { float v; return axes.TryGetValue (axisName, out v) ? v : 0f; }
-		public static float GetAxisRaw (string axisName) { return GetAxis (axisName); }
-		public static bool GetButton (string buttonName) { return buttons.Contains (buttonName); }
+		// No button is ever held here.
+		public static bool GetButton (string buttonName) { return false; }
 		public static bool GetMouseButton (int button) { return mouse [button]; }
 		public static bool GetMouseButtonDown (int button) { return mouseDown [button]; }
 		public static bool GetMouseButtonUp (int button) { return mouseUp [button]; }
@@ -63,8 +55,8 @@ namespace UnityEngine
 		{
 			if (isHeld && held.Add (key))
 				down.Add (key);
-			else if (!isHeld && held.Remove (key))
-				up.Add (key);
+			else if (!isHeld)
+				held.Remove (key);
 		}
 
 		public static void PressKey (KeyCode key)
@@ -74,14 +66,6 @@ namespace UnityEngine
 		}
 
 		public static void SetAxis (string axisName, float value) { axes [axisName] = value; }
-
-		public static void SetButton (string buttonName, bool isHeld)
-		{
-			if (isHeld)
-				buttons.Add (buttonName);
-			else
-				buttons.Remove (buttonName);
-		}
 
 		public static void SetMouseButton (int button, bool isHeld)
 		{
@@ -95,7 +79,6 @@ namespace UnityEngine
 		internal static void EndFrame ()
 		{
 			down.Clear ();
-			up.Clear ();
 			foreach (KeyCode key in tapped)
 				held.Remove (key);
 			tapped.Clear ();
@@ -108,7 +91,6 @@ namespace UnityEngine
 			EndFrame ();
 			held.Clear ();
 			axes.Clear ();
-			buttons.Clear ();
 			Array.Clear (mouse, 0, 3);
 			acceleration = mousePosition = Vector3.zero;
 		}
@@ -126,17 +108,11 @@ namespace UnityEngine
 
 		public static int GetInt (string key) { return Get (key, 0); }
 		public static int GetInt (string key, int defaultValue) { return Get (key, defaultValue); }
-		public static float GetFloat (string key) { return Get (key, 0f); }
-		public static float GetFloat (string key, float defaultValue) { return Get (key, defaultValue); }
-		public static string GetString (string key) { return Get (key, ""); }
 		public static string GetString (string key, string defaultValue) { return Get (key, defaultValue); }
 		public static void SetInt (string key, int value) { values [key] = value; }
-		public static void SetFloat (string key, float value) { values [key] = value; }
 		public static void SetString (string key, string value) { values [key] = value; }
-		public static bool HasKey (string key) { return values.ContainsKey (key); }
 		public static void DeleteKey (string key) { values.Remove (key); }
 		public static void DeleteAll () { values.Clear (); }
-		public static void Save () { }
 	}
 
 	public static class Application
@@ -144,9 +120,7 @@ namespace UnityEngine
 		internal static string pendingLevel;
 
 		public static string loadedLevelName { get; private set; } = "";
-		public static bool isLoadingLevel { get { return pendingLevel != null; } }
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-		public static bool isEditor { get { return false; } }
 		public static int targetFrameRate { get; set; } = -1;
 		// What the host can read back: the last URL opened and whether the game asked to quit.
 		public static string openedURL { get; private set; }
@@ -182,10 +156,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message) { Console.WriteLine (message); }
-		public static void LogWarning (object message) { Console.WriteLine ("Warning: " + message); }
 		public static void LogError (object message) { Console.WriteLine ("Error: " + message); }
 		public static void LogException (Exception exception) { Console.WriteLine ("Exception: " + exception); }
 		public static void DrawRay (Vector3 start, Vector3 dir) { }
-		public static void DrawLine (Vector3 start, Vector3 end) { }
 	}
 }

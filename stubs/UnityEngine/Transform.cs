@@ -34,9 +34,8 @@ namespace UnityEngine
 
 		public Vector3 lossyScale { get { return parentTransform is null ? localScl : Vector3.Scale (parentTransform.lossyScale, localScl); } }
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation (value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation (Vector3.up, value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation (Vector3.right, value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Transform parent { get { return parentTransform; } set { SetParent (value, true); } }
 
@@ -47,8 +46,6 @@ namespace UnityEngine
 		public Transform GetChild (int index) { return children [index]; }
 
 		public IEnumerator GetEnumerator () { return children.ToArray ().GetEnumerator (); }
-
-		public void SetParent (Transform newParent) { SetParent (newParent, true); }
 
 		public void SetParent (Transform newParent, bool worldPositionStays)
 		{
@@ -111,8 +108,6 @@ namespace UnityEngine
 
 		public Vector3 TransformDirection (Vector3 direction) { return rotation * direction; }
 
-		public Vector3 InverseTransformDirection (Vector3 direction) { return Quaternion.Inverse (rotation) * direction; }
-
 		public void Translate (Vector3 translation) { Translate (translation, Space.Self); }
 
 		public void Translate (Vector3 translation, Space relativeTo)
@@ -122,17 +117,11 @@ namespace UnityEngine
 
 		public void Translate (float x, float y, float z) { Translate (new Vector3 (x, y, z), Space.Self); }
 
-		public void Translate (float x, float y, float z, Space relativeTo) { Translate (new Vector3 (x, y, z), relativeTo); }
-
 		public void Rotate (Vector3 eulerAngles) { Rotate (eulerAngles, Space.Self); }
 
 		public void Rotate (Vector3 eulerAngles, Space relativeTo) { Turn (Quaternion.Euler (eulerAngles), relativeTo); }
 
-		public void Rotate (float x, float y, float z) { Rotate (new Vector3 (x, y, z), Space.Self); }
-
-		public void Rotate (Vector3 axis, float angle) { Rotate (axis, angle, Space.Self); }
-
-		public void Rotate (Vector3 axis, float angle, Space relativeTo) { Turn (Quaternion.AngleAxis (angle, axis), relativeTo); }
+		public void Rotate (Vector3 axis, float angle) { Turn (Quaternion.AngleAxis (angle, axis), Space.Self); }
 
 		void Turn (Quaternion q, Space relativeTo)
 		{
@@ -149,16 +138,12 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 
-		public void LookAt (Vector3 worldPosition) { LookAt (worldPosition, Vector3.up); }
-
-		public void LookAt (Vector3 worldPosition, Vector3 worldUp)
+		public void LookAt (Vector3 worldPosition)
 		{
 			Vector3 direction = worldPosition - position;
 			if (direction.sqrMagnitude > 0f)
-				rotation = Quaternion.LookRotation (direction, worldUp);
+				rotation = Quaternion.LookRotation (direction, Vector3.up);
 		}
-
-		public void LookAt (Transform target) { LookAt (target.position, Vector3.up); }
 
 		public Transform Find (string name)
 		{
@@ -172,13 +157,5 @@ namespace UnityEngine
 		}
 
 		public Transform FindChild (string name) { return Find (name); }
-
-		public bool IsChildOf (Transform other)
-		{
-			for (Transform t = this; t is not null; t = t.parentTransform)
-				if (ReferenceEquals (t, other))
-					return true;
-			return false;
-		}
 	}
 }

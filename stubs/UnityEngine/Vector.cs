@@ -13,28 +13,15 @@ namespace UnityEngine
 
 		public static Vector2 zero { get { return new Vector2 (0f, 0f); } }
 		public static Vector2 one { get { return new Vector2 (1f, 1f); } }
-		public static Vector2 up { get { return new Vector2 (0f, 1f); } }
-		public static Vector2 right { get { return new Vector2 (1f, 0f); } }
 
-		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
-		public Vector2 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
 
 		public void Set (float newX, float newY) { x = newX; y = newY; }
 
-		public static float Distance (Vector2 a, Vector2 b) { return (a - b).magnitude; }
-		public static Vector2 Lerp (Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
-
-		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
-		public static Vector2 operator - (Vector2 a) { return new Vector2 (-a.x, -a.y); }
-		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
-		public static Vector2 operator * (float d, Vector2 a) { return a * d; }
 		public static Vector2 operator / (Vector2 a, float d) { return new Vector2 (a.x / d, a.y / d); }
 		public static bool operator == (Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
 		public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
-		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0f); }
-		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 
 		public override bool Equals (object other) { return other is Vector2 && this == (Vector2)other; }
 		public override int GetHashCode () { return x.GetHashCode () ^ y.GetHashCode () << 2; }
@@ -46,7 +33,6 @@ namespace UnityEngine
 		public float x, y, z;
 
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) : this (x, y, 0f) { }
 
 		public static Vector3 zero { get { return new Vector3 (0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3 (1f, 1f, 1f); } }
@@ -57,27 +43,20 @@ namespace UnityEngine
 		public static Vector3 forward { get { return new Vector3 (0f, 0f, 1f); } }
 		public static Vector3 back { get { return new Vector3 (0f, 0f, -1f); } }
 
-		public float this [int i]
-		{
-			get { return i == 0 ? x : i == 1 ? y : z; }
-			set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
-		}
+		public float this [int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
 
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
 
-		public void Normalize () { this = normalized; }
 		public void Set (float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
 
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
 		public static Vector3 Min (Vector3 a, Vector3 b) { return new Vector3 (Math.Min (a.x, b.x), Math.Min (a.y, b.y), Math.Min (a.z, b.z)); }
 		public static Vector3 Max (Vector3 a, Vector3 b) { return new Vector3 (Math.Max (a.x, b.x), Math.Max (a.y, b.y), Math.Max (a.z, b.z)); }
-		public static Vector3 ClampMagnitude (Vector3 v, float maxLength) { return v.sqrMagnitude > maxLength * maxLength ? v.normalized * maxLength : v; }
 
 		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta)
 		{
@@ -94,9 +73,7 @@ namespace UnityEngine
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator - (Vector3 a) { return new Vector3 (-a.x, -a.y, -a.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator * (float d, Vector3 a) { return a * d; }
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
 		public static bool operator == (Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
 		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
@@ -144,7 +121,6 @@ namespace UnityEngine
 				}
 				return new Vector3 (Wrap (ex * Mathf.Rad2Deg), Wrap (ey * Mathf.Rad2Deg), Wrap (ez * Mathf.Rad2Deg));
 			}
-			set { this = Euler (value); }
 		}
 
 		static float Wrap (float a) { a = Mathf.Repeat (a, 360f); return a >= 359.9999f ? 0f : a; }
@@ -177,18 +153,6 @@ namespace UnityEngine
 			return new Quaternion ((f.x + r.z) / t, (f.y + u.z) / t, 0.25f * t, (r.y - u.x) / t);
 		}
 
-		public static Quaternion FromToRotation (Vector3 fromDirection, Vector3 toDirection)
-		{
-			Vector3 axis = Vector3.Cross (fromDirection, toDirection);
-			float angle = Vector3.Angle (fromDirection, toDirection);
-			if (axis.sqrMagnitude < 1E-12f) {
-				if (angle < 90f)
-					return identity;
-				axis = Vector3.Cross (fromDirection, Math.Abs (fromDirection.x) < 0.9f ? Vector3.right : Vector3.up);
-			}
-			return AngleAxis (angle, axis);
-		}
-
 		public static Quaternion Inverse (Quaternion q)
 		{
 			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
@@ -209,27 +173,6 @@ namespace UnityEngine
 			Quaternion q = new Quaternion (a.x + (sign * b.x - a.x) * t, a.y + (sign * b.y - a.y) * t, a.z + (sign * b.z - a.z) * t, a.w + (sign * b.w - a.w) * t);
 			float n = (float)Math.Sqrt (Dot (q, q));
 			return new Quaternion (q.x / n, q.y / n, q.z / n, q.w / n);
-		}
-
-		public static Quaternion Slerp (Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01 (t);
-			float d = Dot (a, b);
-			if (d < 0f) {
-				b = new Quaternion (-b.x, -b.y, -b.z, -b.w);
-				d = -d;
-			}
-			if (d > 0.9995f)
-				return Lerp (a, b, t);
-			double th = Math.Acos (d), s = Math.Sin (th);
-			float wa = (float)(Math.Sin ((1 - t) * th) / s), wb = (float)(Math.Sin (t * th) / s);
-			return new Quaternion (a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-		}
-
-		public static Quaternion RotateTowards (Quaternion from, Quaternion to, float maxDegreesDelta)
-		{
-			float angle = Angle (from, to);
-			return angle == 0f ? to : Slerp (from, to, Math.Min (1f, maxDegreesDelta / angle));
 		}
 
 		public static Quaternion operator * (Quaternion a, Quaternion b)
