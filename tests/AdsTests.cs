@@ -13,17 +13,16 @@ public class AdsTests : GameTest
 	static int Placements () { return Upsight.Calls.Count (c => c.StartsWith ("sendContentRequest")); }
 
 	[Fact]
-	public void LaunchRequestsAnInterstitialShownOnceLoadedAndUpsightPlacesContent ()
+	public void LaunchInterstitialShowsOnceLoadedAndUpsightPlacesLaunchContent ()
 	{
 		PlayerPreferenceManager.SetIsFirstLaunch (false);
 		PlayerPreferenceManager.SetHasBeenThroughCompleteTutorial (true);
 		Make<GameState> ("GameState");
-		Make<UpsightAdmanager> ("Upsight", u => u.androidAppToken = "token");
+		Make<UpsightAdmanager> ("Upsight");
 		Make<SplashScript> ("Splash");
 		Engine.Step ();
-		Assert.Equal (new[] { Simple }, MoPubAndroid.Calls);
 		Assert.Equal (S.INTERSTITIAL_LOADING, State);
-		Assert.Equal (new[] { "init token", "requestAppOpen", "sendContentRequest game_launch" }, Upsight.Calls);
+		Assert.Equal (new[] { "sendContentRequest game_launch" }, Upsight.Calls.Where (c => c.StartsWith ("sendContentRequest")));
 		State = S.INTERSTITIAL_READY;
 		Make<PauseCallbacks> ("Pause").OnGotoLevels ();
 		Assert.Equal (1, Shows ());

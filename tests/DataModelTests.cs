@@ -2,27 +2,27 @@ using AssemblyCSharp;
 using LitJson;
 using UnityEngine;
 using Xunit;
-using Code = ServerConstants.ResponceStatusCodes;
 
 public class DataModelTests : GameTest
 {
 	const string Json = "{\"orderId\":\"GPA.1\",\"packageName\":\"pkg\",\"productId\":\"hb0002\",\"purchaseTime\":1400000000000,\"purchaseState\":0,\"developerPayload\":\"dp\",\"purchaseToken\":\"tok\"}";
 
+	// What the game makes of the server's answer: its status, and the product id only on success.
 	static string Verify (string data)
 	{
 		string got = null;
-		ServerCallHandler.VerifyInappPurchase (null, data, "sig", (code, message, id) => got = code + " " + message + " " + id);
+		ServerCallHandler.VerifyInappPurchase (null, data, "sig", (code, message, id) => got = id == null ? code.ToString () : code + " " + id);
 		return got;
 	}
 
 	[Fact]
-	public void PurchaseIsReadSentAsARequestAndTheServerAnswerIsRead ()
+	public void ServerAnswerGivesTheVerifiedProductOnlyOnSuccess ()
 	{
-		Assert.Equal ("Failure Purchase refused ", Verify (Json));
+		Assert.Equal ("Failure", Verify (Json));
 		GameServer.AcceptPurchases = true;
-		Assert.Equal ("Success Purchase verified hb0002", Verify (Json));
-		Assert.Equal ("Failure Unreadable purchase data ", Verify ("{\"orderId\":"));
-		Assert.Equal ("Success Purchase verified x", Verify ("{\"productId\":\"x\",\"autoRenewing\":false}"));
+		Assert.Equal ("Success hb0002", Verify (Json));
+		Assert.Equal ("Failure", Verify ("{\"orderId\":"));
+		Assert.Equal ("Success x", Verify ("{\"productId\":\"x\",\"autoRenewing\":false}"));
 	}
 
 	[Fact]

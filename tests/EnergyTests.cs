@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using P = PlayerPreferenceManager;
@@ -90,9 +91,14 @@ public class EnergyTests : MenuTest
 		Assert.Equal ("You already have enough energy to continue!", Said ());
 		Assert.False (dialog.PositiveButton.gameObject.activeSelf);
 		Use (1);
+		DateTime saved = DateTime.UtcNow;
 		Ago (F.REFILL_SECONDS - 59.5);
 		Engine.Step ();
-		Assert.EndsWith ("in 59 seconds.", Said ());
+		// The whole seconds left when the dialog read them: 59, or fewer on a slow machine.
+		int least = (int)(59.5 - (DateTime.UtcNow - saved).TotalSeconds);
+		Match shown = Regex.Match (Said (), @"in (\d+) seconds\.$");
+		Assert.True (shown.Success, Said ());
+		Assert.InRange (int.Parse (shown.Groups [1].Value), least, 59);
 		Assert.True (dialog.PositiveButton.gameObject.activeSelf);
 	}
 }

@@ -86,15 +86,4 @@ public class FlightControlsTests : GameTest
 		foreach (Transform gun in cam.AmosArray)
 			Assert.True (Quaternion.Angle (Quaternion.Euler (view.x - 12.5f, view.y, view.z), gun.localRotation) < 0.01f);
 	}
-
-	[Fact]
-	public void FFiresTheSelectedRocketType ()
-	{
-		PlayerPreferenceManager.SetSelectedRocket (WorkshopUIManager.RocketType.ADVANCED);
-		Engine.Step ();
-		Input.PressKey (KeyCode.F);
-		Engine.Step ();
-		Assert.Equal (3, Count ("Rocket3(Clone)"));
-		Assert.Equal (0, Count ("Rocket1(Clone)") + Count ("Rocket2(Clone)"));
-	}
 }

@@ -105,14 +105,20 @@ public class HelicopterStoreTests : GameTest
 	[Fact]
 	public void PromoCountsDownAndHidesWhenItExpires ()
 	{
+		DateTime saved = DateTime.Now;
 		Scene (3000, 65.5);
+		// The countdown starts from the whole seconds left: 65, or fewer on a slow machine.
+		int least = (int)(65.5 - (DateTime.Now - saved).TotalSeconds);
 		Assert.True (PromoShown);
 		Assert.Same (ui.gameObject, promo.GetComponent<tk2dButton> ().targetObject);
 		Engine.Run (1);
-		Assert.Equal ("01:04", promo.GetComponentInChildren<TextMesh> ().text);
+		string shown = promo.GetComponentInChildren<TextMesh> ().text;
+		Assert.Matches (@"^\d\d:\d\d$", shown);
+		int left = int.Parse (shown.Substring (0, 2)) * 60 + int.Parse (shown.Substring (3));
+		Assert.InRange (left, least - 1, 64);
 		cb.OnKawasakiSelected ();
 		Assert.Equal ("3000|150|Buy|Promo", Shows ());
-		Engine.Run (63);
+		Engine.Run (left - 1);
 		Assert.True (PromoShown);
 		Engine.Run (5);
 		Assert.False (promo.activeSelf || ui.label.activeSelf || ui.promoSticker.activeSelf);

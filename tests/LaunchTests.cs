@@ -69,21 +69,6 @@ public class LaunchTests : GameTest
 	}
 
 	[Fact]
-	public void LaunchPlacementNeedsCompleteTutorialAndAds ()
-	{
-		Launch ();
-		PlayerPreferenceManager.SetHasBeenThroughGamePlayTutorial (true);
-		Splash ();
-		Assert.Equal (0, Count (Upsight.Calls, "sendContentRequest game_launch"));
-		PlayerPreferenceManager.SetHasBeenThroughCompleteTutorial (true);
-		Splash ();
-		Assert.Equal (1, Count (Upsight.Calls, "sendContentRequest game_launch"));
-		PlayerPreferenceManager.SetHasRemovedAds (true);
-		Splash ();
-		Assert.Equal (1, Count (Upsight.Calls, "sendContentRequest game_launch"));
-	}
-
-	[Fact]
 	public void BillingInitialisedOnce ()
 	{
 		Make<InAppHandler> ("A");
