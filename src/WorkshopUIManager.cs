@@ -57,14 +57,37 @@ public class WorkshopUIManager : MonoBehaviour {
 		SetActive(PlayButton, show);
 	}
 
-	public void SetCannon (CannonType c) { Show(WorkshopOption.CANNON, (int)c); }
-	public void SetRocket (RocketType r) { Show(WorkshopOption.ROCKET, (int)r); }
-	public void SetBomb (BombType b) { Show(WorkshopOption.BOMB, (int)b); }
-	public void BuyCannon () { Buy(WorkshopOption.CANNON); }
-	public void BuyRocket () { Buy(WorkshopOption.ROCKET); }
-	public void BuyBomb () { Buy(WorkshopOption.BOMB); }
-	public void Upgradecannon () { Upgrade(WorkshopOption.CANNON); }
-	public void UpgradeRocket () { Upgrade(WorkshopOption.ROCKET); }
+	public void SetCannon (CannonType c) {
+		Show(WorkshopOption.CANNON, (int)c);
+	}
+
+	public void SetRocket (RocketType r) {
+		Show(WorkshopOption.ROCKET, (int)r);
+	}
+
+	public void SetBomb (BombType b) {
+		Show(WorkshopOption.BOMB, (int)b);
+	}
+
+	public void BuyCannon () {
+		Buy(WorkshopOption.CANNON);
+	}
+
+	public void BuyRocket () {
+		Buy(WorkshopOption.ROCKET);
+	}
+
+	public void BuyBomb () {
+		Buy(WorkshopOption.BOMB);
+	}
+
+	public void Upgradecannon () {
+		Upgrade(WorkshopOption.CANNON);
+	}
+
+	public void UpgradeRocket () {
+		Upgrade(WorkshopOption.ROCKET);
+	}
 
 	public void SelectSlot (SlotType s) {
 		selectedSlot = s;
