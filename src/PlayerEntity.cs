@@ -72,9 +72,10 @@ public class PlayerEntity : MonoBehaviour {
 		Transform aim = FindObjectOfType<NewCameraController>().AmosArray[2];
 		RaycastHit hit;
 		if (!Physics.Raycast(aim.position, aim.forward, out hit, Mathf.Infinity)) return;
+		HealthController own = GetComponent<HealthController>();
 		foreach (Collider c in Physics.OverlapSphere(hit.point, bombBlastRadius)) {
 			HealthController health = c.GetComponent<HealthController>();
-			if (health != null && health != GetComponent<HealthController>()) health.getHitWithDamage(Constant.BOMB_DAMAGE);
+			if (health != null && health != own) health.getHitWithDamage(Constant.BOMB_DAMAGE);
 			TankPartCollision part = c.GetComponent<TankPartCollision>();
 			if (part != null) part.onBombCollisionEffect(hit.collider);
 		}
