@@ -86,4 +86,28 @@ public class FlightControlsTests : GameTest
 		foreach (Transform gun in cam.AmosArray)
 			Assert.True (Quaternion.Angle (Quaternion.Euler (view.x - 12.5f, view.y, view.z), gun.localRotation) < 0.01f);
 	}
+
+	[Fact]
+	public void HeliShootFiresAlongWorldForwardWhileFire1IsHeld ()
+	{
+		Transform shell = Obj ("Shell").transform;
+		shell.gameObject.AddComponent<Rigidbody> ();
+		HeliShoot gun = Make<HeliShoot> ("Shooter", h => h.Bullet = shell);
+		gun.transform.position = new Vector3 (5, 0, 0);
+		gun.transform.rotation = Quaternion.Euler (0, 90, 0);
+		Input.SetButton ("Fire1", true);
+		Engine.Run (0.5f);
+		Input.SetButton ("Fire1", false);
+		Rigidbody[] shells = Array.FindAll (UnityEngine.Object.FindObjectsOfType<Rigidbody> (), r => r.transform != shell);
+		Array.Sort (shells, (a, b) => a.transform.position.z.CompareTo (b.transform.position.z));
+		Assert.InRange (shells.Length, 3, (int)(0.5f / gun.FireDelay) + 1);
+		for (int i = 0; i < shells.Length; i++) {
+			Assert.Equal (Vector3.forward * gun.BulletSpeed, shells [i].velocity);
+			Assert.Equal (5, shells [i].transform.position.x, 3);
+			if (i > 0)
+				Assert.True (shells [i].transform.position.z - shells [i - 1].transform.position.z >= gun.FireDelay * gun.BulletSpeed - 0.01f);
+		}
+		Engine.Run (0.5f);
+		Assert.Equal (shells.Length + 1, UnityEngine.Object.FindObjectsOfType<Rigidbody> ().Length);
+	}
 }

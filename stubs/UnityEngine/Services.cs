@@ -35,6 +35,7 @@ namespace UnityEngine
 	{
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode> (), down = new HashSet<KeyCode> (), tapped = new HashSet<KeyCode> ();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float> ();
+		static readonly HashSet<string> buttons = new HashSet<string> ();
 		static readonly bool[] mouse = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
 
 		public static Vector3 acceleration { get; set; }
@@ -44,8 +45,7 @@ namespace UnityEngine
 		public static bool GetKey (KeyCode key) { return held.Contains (key); }
 		public static bool GetKeyDown (KeyCode key) { return down.Contains (key); }
 		public static float GetAxis (string axisName) { float v; return axes.TryGetValue (axisName, out v) ? v : 0f; }
-		// No button is ever held here.
-		public static bool GetButton (string buttonName) { return false; }
+		public static bool GetButton (string buttonName) { return buttons.Contains (buttonName); }
 		public static bool GetMouseButton (int button) { return mouse [button]; }
 		public static bool GetMouseButtonDown (int button) { return mouseDown [button]; }
 		public static bool GetMouseButtonUp (int button) { return mouseUp [button]; }
@@ -66,6 +66,14 @@ namespace UnityEngine
 		}
 
 		public static void SetAxis (string axisName, float value) { axes [axisName] = value; }
+
+		public static void SetButton (string buttonName, bool isHeld)
+		{
+			if (isHeld)
+				buttons.Add (buttonName);
+			else
+				buttons.Remove (buttonName);
+		}
 
 		public static void SetMouseButton (int button, bool isHeld)
 		{
@@ -91,6 +99,7 @@ namespace UnityEngine
 			EndFrame ();
 			held.Clear ();
 			axes.Clear ();
+			buttons.Clear ();
 			Array.Clear (mouse, 0, 3);
 			acceleration = mousePosition = Vector3.zero;
 		}
