@@ -103,21 +103,26 @@ public class EnemyMovementTests : GameTest
 	}
 
 	[Fact]
-	public void HomingEnemyIsRecycledOnlyAfterBeingInside ()
+	public void HomingEnemyIsRecycledOnlyAfterBeingInsideAndTheCarrierReusesIt ()
 	{
 		var cam = Make<Camera> ("View", c => { c.tag = "MainCamera"; c.orthographic = true; c.orthographicSize = 100; });
 		cam.transform.position = new Vector3 (0, 0, -10);
 		Obj ("Target").tag = "Player";
-		var prefab = Prefab (typeof (EnemyScript), typeof (SuciderMovementScript)).GetComponent<SuciderMovementScript> ();
-		prefab.tolerance = prefab.speed = 1;
-		ObjectPool.CreatePool (prefab);
-		var enemy = ObjectPool.Spawn (prefab, new Vector3 (300, 0, 0));
+		GameObject prefab = Prefab (typeof (EnemyScript), typeof (SuciderMovementScript));
+		var homing = prefab.GetComponent<SuciderMovementScript> ();
+		homing.tolerance = homing.speed = 1;
+		var runway = Make<CarrierSpawnerScript> ("Runway", r => { r.enemy = prefab.GetComponent<EnemyScript> (); r.interval = 8; });
+		runway.transform.position = new Vector3 (300, 0, 0);
 		Engine.Run (1);
+		var enemy = UnityEngine.Object.FindObjectOfType<SuciderMovementScript> ();
 		Assert.True (enemy.isOutOfBound () && enemy.gameObject.activeSelf);
 		Engine.Run (3);
 		Assert.True (enemy.gameObject.activeSelf);
 		Engine.Run (3);
 		Assert.False (enemy.gameObject.activeSelf);
+		Engine.Run (1.5f);
+		Assert.True (enemy && enemy.gameObject.activeSelf);
+		Assert.Single (UnityEngine.Object.FindObjectsOfType<EnemyScript> ());
 	}
 
 	[Fact]

@@ -6,7 +6,8 @@ using UnityEngine;
 public static class ObjectPool {
 
 	static Dictionary<Component, List<Component>> pools = new Dictionary<Component, List<Component>> (ReferenceEqualityComparer.Instance);
-	static Dictionary<Component, Component> spawned = new Dictionary<Component, Component> (ReferenceEqualityComparer.Instance);
+	// Each spawned copy's object, with its prefab and the component it was spawned as.
+	static Dictionary<GameObject, KeyValuePair<Component, Component>> spawned = new Dictionary<GameObject, KeyValuePair<Component, Component>> (ReferenceEqualityComparer.Instance);
 
 	static ObjectPool ()
 	{
@@ -36,24 +37,25 @@ public static class ObjectPool {
 			obj.transform.position = position;
 		} else
 			obj = (T)Object.Instantiate (prefab, position, prefab.transform.rotation);
-		spawned [obj] = prefab;
+		spawned [obj.gameObject] = new KeyValuePair<Component, Component> (prefab, obj);
 		obj.gameObject.SetActive (true);
 		return obj;
 	}
 
-	// Returns a spawned object to its pool (deactivated); false if it came from no pool.
+	// Returns a spawned object, through any of its components, to its pool (deactivated); false if it
+	// came from no pool.
 	internal static bool Recycle (Component obj)
 	{
-		Component prefab;
-		if (!spawned.TryGetValue (obj, out prefab)) {
+		KeyValuePair<Component, Component> entry;
+		if (!spawned.TryGetValue (obj.gameObject, out entry)) {
 			foreach (List<Component> pool in pools.Values)
-				if (pool.Exists (c => ReferenceEquals (c, obj)))
+				if (pool.Exists (c => ReferenceEquals (c.gameObject, obj.gameObject)))
 					return true;
 			return false;
 		}
-		spawned.Remove (obj);
+		spawned.Remove (obj.gameObject);
 		obj.gameObject.SetActive (false);
-		pools [prefab].Add (obj);
+		pools [entry.Key].Add (entry.Value);
 		return true;
 	}
 }
