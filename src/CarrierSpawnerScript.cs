@@ -11,10 +11,6 @@ public class CarrierSpawnerScript : MonoBehaviour {
 	private bool spawnFromRight;
 	private float nextSpawn;
 
-	void Start () {
-		if (enemy != null) ObjectPool.CreatePool(enemy);
-	}
-
 	public void setsSawnFromRight (bool fromRight) {
 		spawnFromRight = fromRight;
 	}

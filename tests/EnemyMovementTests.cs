@@ -103,7 +103,7 @@ public class EnemyMovementTests : GameTest
 	}
 
 	[Fact]
-	public void HomingEnemyIsRecycledOnlyAfterBeingInsideAndTheCarrierReusesIt ()
+	public void HomingFighterIsDestroyedOnlyAfterBeingInsideAndTheNextLaunchHomes ()
 	{
 		var cam = Make<Camera> ("View", c => { c.tag = "MainCamera"; c.orthographic = true; c.orthographicSize = 100; });
 		cam.transform.position = new Vector3 (0, 0, -10);
@@ -119,10 +119,12 @@ public class EnemyMovementTests : GameTest
 		Engine.Run (3);
 		Assert.True (enemy.gameObject.activeSelf);
 		Engine.Run (3);
-		Assert.False (enemy.gameObject.activeSelf);
+		Assert.False (enemy);
 		Engine.Run (1.5f);
-		Assert.True (enemy && enemy.gameObject.activeSelf);
-		Assert.Single (UnityEngine.Object.FindObjectsOfType<EnemyScript> ());
+		var next = UnityEngine.Object.FindObjectOfType<SuciderMovementScript> ();
+		Vector3 was = next.transform.position;
+		Engine.Step ();
+		Assert.NotEqual (was, next.transform.position);
 	}
 
 	[Fact]

@@ -23,12 +23,15 @@ public static class ObjectPool {
 			pools [prefab] = new List<Component> ();
 	}
 
-	// A prefab with no pool gives a plain copy, destroyed when recycled.
+	// A prefab with no pool gives a plain copy (active), destroyed when recycled.
 	public static T Spawn<T> (T prefab, Vector3 position) where T : Component
 	{
 		List<Component> pool;
-		if (!pools.TryGetValue (prefab, out pool))
-			return (T)Object.Instantiate (prefab, position, prefab.transform.rotation);
+		if (!pools.TryGetValue (prefab, out pool)) {
+			T copy = (T)Object.Instantiate (prefab, position, prefab.transform.rotation);
+			copy.gameObject.SetActive (true);
+			return copy;
+		}
 		pool.RemoveAll (c => c == null);
 		T obj;
 		if (pool.Count > 0) {
