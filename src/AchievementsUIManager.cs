@@ -146,12 +146,13 @@ public class AchievementsUIManager : MonoBehaviour
 			}
 
 	/// <summary>
-	/// Shows one more icon without hiding the others, so an icon left active from an earlier popup
-	/// can still be visible.
+	/// Hides every icon, then shows this achievement's, so only its icon is visible.
 	/// </summary>
 	public void ShowAchievement(ACHIEVEMENTS achievement)
 	{
 		AchievementScreen.SetActive(true);
+		foreach(GameObject icon in AchievementIcons)
+			icon.SetActive(false);
 		AchievementIcons[(int)achievement].SetActive(true);
 		AchievementTitle.text = AchievementDetails[(int) achievement].AchievementTitle;
 		RewardAmount.text = AchievementDetails[(int)achievement].RewardAmount.ToString();

@@ -41,6 +41,7 @@ public class MissionResultsTests : GameTest
 			a.AchievementTitle = Text ("Title"); a.RewardAmount = Text ("Reward"); a.LevelNumber = a.LevelRewardValue = Text ("L");
 			a.AchievementScreen = Obj ("Screen"); a.LevelUpScreen = Obj ("LevelUp");
 			a.AchievementScreen.SetActive (false);
+			Array.ForEach (a.AchievementIcons, i => i.SetActive (false));
 		});
 		player = Unit ("Player", h => {
 			h.gameObject.AddComponent<Rigidbody> ();
@@ -83,6 +84,7 @@ public class MissionResultsTests : GameTest
 		Assert.Equal (new[] { "150", "50", "300", "2", "FIRST BLOOD" }, new[] { fc.Mission.text, fc.XP.text, fc.Cash.text, fc.Gold.text, ach.AchievementTitle.text });
 		Acknowledge ();
 		Assert.Equal ("JUST STARTED", ach.AchievementTitle.text);
+		Assert.Single (ach.AchievementIcons, i => i.activeSelf);
 		Assert.Equal ("Mission3:Success", GameAnalytics.Events.Last ());
 		Assert.Empty (Engine.Errors);
 	}
