@@ -16,10 +16,12 @@ public class GameUIManager : MonoBehaviour {
 	private Screen Current = Screen.None;
 	public AppearDisappearScript LevelScreen;
 	public AppearDisappearScript PauseScreen;
+	public bool shouldClearPrefs = false;
 	// Use this for initialization
 	void Start () {
-		// Deletes every saved preference each time this starts.
-		PlayerPrefs.DeleteAll();
+		// Deletes every saved preference only when the inspector asks for it.
+		if (shouldClearPrefs == true)
+			PlayerPrefs.DeleteAll();
 	}
 	
 	// Update is called once per frame
@@ -90,8 +92,9 @@ public class GameUIManager : MonoBehaviour {
 
 	public void ShowAchievement()
 	{
+		DisappearCurrent();
 		AchievementScreen.Appear();
-		
+		Current = Screen.AchievementScreen;
 	}
 
 	/// <summary>

@@ -410,7 +410,9 @@ public class UIManager : MonoBehaviour {
 	
 	public void ShowAchievement()
 	{
+		DisappearCurrent();
 		AchievementScreen.Appear();
+		Current = Screen.AchievementScreen;
 	}
 	
 	public void GotoStore()

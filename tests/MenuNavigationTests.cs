@@ -226,16 +226,20 @@ public class MenuNavigationTests : GameTest
 	[Fact]
 	public void GameUIManagerShowsPauseAndPurchase ()
 	{
+		PlayerPreferenceManager.AddCash (700);
 		GameUIManager g = Make<GameUIManager> ("Game", u => {
-			u.Topbar = P ("Topbar"); u.PauseScreen = P ("Pause"); u.Background = P ("Background"); u.CashPurchaseView = P ("Cash");
+			u.Topbar = P ("Topbar"); u.PauseScreen = P ("Pause"); u.Background = P ("Background"); u.CashPurchaseView = P ("Cash"); u.AchievementScreen = P ("Achievements");
 		});
 		Engine.Step ();
+		Assert.Equal (700, PlayerPreferenceManager.GetCash ());
 		g.GotoPause ();
 		Engine.Run (1.5f);
 		Assert.True (Shown (g.Topbar) && Shown (g.PauseScreen));
+		g.ShowAchievement ();
+		Engine.Run (1.5f);
 		g.GotoCashPurchase ();
 		Engine.Run (1.5f);
-		Assert.True (Shown (g.CashPurchaseView) && Shown (g.Background) && !Shown (g.PauseScreen));
+		Assert.True (Shown (g.CashPurchaseView) && Shown (g.Background) && !Shown (g.PauseScreen) && !Shown (g.AchievementScreen));
 		g.GotoGamePlay ();
 		Engine.Run (1.5f);
 		Assert.False (Shown (g.Topbar));
