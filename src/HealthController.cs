@@ -371,9 +371,9 @@ public class HealthController : MonoBehaviour
 			}
 		}
 		
-		// Clearing the tag takes the wreck out of tag-based searches such as callHelpingNPC, and
+		// Untagging takes the wreck out of tag-based searches such as callHelpingNPC, and
 		// out of the enemy branch if it is hit again.
-		tag = string.Empty;
+		tag = "Untagged";
 		foreach (var collider in gameObject.GetComponents<BoxCollider>()) {
 			collider.enabled=false;
 		}

@@ -72,7 +72,7 @@ public class CombatTests : GameTest
 		Engine.Run (3);
 		Assert.Equal (-20, ship.health);
 		Assert.True (deaths == 1 && player.health == -20 && player.rigidbody.isKinematic && !player.GetComponent<NewHelicopterController> ().enabled);
-		Assert.True (ship.transform.position.y < 0 && !ship.collider.enabled);
+		Assert.True (ship.transform.position.y < 0 && !ship.collider.enabled && ship.rigidbody.constraints == RigidbodyConstraints.FreezeAll);
 		Rewards (100, 1, 0);
 		Assert.Empty (Engine.Errors);
 	}

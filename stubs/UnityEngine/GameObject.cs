@@ -25,7 +25,11 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 
-		public string tag { get { return tagName; } set { tagName = value; } }
+		// As in Unity, an empty tag is not a defined tag.
+		public string tag {
+			get { return tagName; }
+			set { if (string.IsNullOrEmpty (value)) throw new ArgumentException ("Tag: " + value + " is not defined."); tagName = value; }
+		}
 
 		public bool activeSelf { get { return active; } }
 
