@@ -5,10 +5,11 @@ public class HitAnimationHandler : MonoBehaviour {
 	private tk2dSpriteAnimator hitAnimation;
 	public bool isLaserHit;
 	
-	// Use this for initialization
-	void Start () {
+	// Runs on every spawn, so an effect reused from its pool plays again and is shown again.
+	void OnEnable () {
 		hitAnimation = GetComponent<tk2dSpriteAnimator>();
 		hitAnimation.StopAndResetFrame();
+		this.renderer.enabled = true;
 		float scale = 1;
 		if(Constant.IsSeaLevel){
 			scale=0.08f;

@@ -77,6 +77,7 @@ public class BossPartsTests : GameTest, System.IDisposable
 		TankPartCollision part = Part (2, 0.8f);
 		Cannon cannon = part.GetComponent<Cannon> ();
 		cannon.laserInstace = Make<PlayerBullet> ("Laser");
+		ObjectPool.CreatePool (part.hitAnimationPrefab); // the scene pools its hit effects
 		Engine.Step ();
 		Shoot (part, false);
 		Bomb (part);
@@ -93,6 +94,9 @@ public class BossPartsTests : GameTest, System.IDisposable
 		Assert.False (blast.activeSelf || Object.FindObjectOfType<HitAnimationHandler> ());
 		Bomb (part);
 		Assert.Equal (1, dead);
+		Assert.True (Object.FindObjectOfType<HitAnimationHandler> ().renderer.enabled);
+		Engine.Run (0.25f);
+		Assert.False (Object.FindObjectOfType<HitAnimationHandler> ());
 	}
 
 	[Fact]
