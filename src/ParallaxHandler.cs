@@ -87,7 +87,9 @@ public class ParallaxHandler : MonoBehaviour {
 
 			if (yOffset > 1.0f) {
 				yOffset = yOffset - 1.0f;
-			} 
+			} else if (yOffset < 0.0f) {
+				yOffset = yOffset + 1.0f;
+			}
 			
 			gameObject.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (0.0f, yOffset)); 
             

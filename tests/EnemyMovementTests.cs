@@ -36,6 +36,7 @@ public class EnemyMovementTests : GameTest
 		var heli = Make<EnemyHeliStrafe> ("Heli", h => h.IsDipEnabled = true);
 		var glider = Make<EnemyGliderMove> ("Glider", g => g.Speed = 10);
 		var sky = Make<ParallaxHandler> ("Sky", p => p.gameObject.AddComponent<MeshRenderer> ());
+		var bossSky = Make<ParallaxHandler> ("BossSky", p => { p.gameObject.AddComponent<MeshRenderer> (); p.StopBGAtOrigonalOffset = true; });
 		var ground = Make<TestParallaxMovement> ("Ground");
 		Engine.Step ();
 		for (int f = 0; f < 120; f++, Engine.Step ())
@@ -43,13 +44,17 @@ public class EnemyMovementTests : GameTest
 		Assert.True (Mathf.Abs (heli.transform.eulerAngles.y - 330) < 1 && Mathf.Abs (heli.transform.eulerAngles.x - 350) < 1);
 		Assert.Equal (-10 * Time.time, glider.transform.position.x, 2);
 		Assert.Equal (100 * Time.time, ground.transform.position.z, 2);
-		Assert.Equal (-0.1f, sky.textureOffset.y, 2);
+		Assert.Equal (0.9f, sky.textureOffset.y, 2);
 		Assert.Equal (sides.transform.GetChild (1).gameObject, carrier.GetComponent<RandomMovement> ().source);
 		Assert.Equal (180, UnityEngine.Object.FindObjectOfType<EnemyScript> ().transform.eulerAngles.y, 1);
 		Assert.True (ghost.i > 0 && ghost.transform.position.x == ghost.transform.position.y - 1);
 		sky.stopParallax ();
+		bossSky.stopParallax ();
 		Engine.Run (5.1f);
 		Assert.Equal (0, sky.SPEED);
+		Assert.True (bossSky.SPEED > 0);
+		Engine.Run (13f);
+		Assert.True (bossSky.SPEED == 0 && bossSky.textureOffset.y >= 0 && bossSky.textureOffset.y < 0.02f);
 		Assert.Empty (Engine.Errors);
 	}
 
