@@ -11,6 +11,8 @@ public class AnimateTweenUsingPositionArray : MonoBehaviour {
 	public void MoveToPostion(int i, bool shouldDisableAfterFinish, float delay){
 		// Indices past the end of the array are ignored.
 		if(i<positionTarget.Length){
+			// A call still waiting on its delay is dropped, so it cannot undo this newer move.
+			StopAllCoroutines();
 			StartCoroutine(startAfterDelay(i,shouldDisableAfterFinish, delay));
 		}
 	}
