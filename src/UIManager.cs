@@ -200,11 +200,13 @@ public class UIManager : MonoBehaviour {
 					if(GameObject.FindObjectOfType<NewCameraController>() == null)
 					{
 						Topbar.GetComponentInChildren<TopbarCallbacks>().OnBackButtonPressed();
+						return;
 					}
 					else {
 						if(GameObject.FindObjectOfType<NewCameraController>().LevelStarted)
 						{
 							Topbar.GetComponentInChildren<TopbarCallbacks>().OnBackButtonPressed();
+							return;
 						}
 					}
 				}
@@ -212,8 +214,7 @@ public class UIManager : MonoBehaviour {
 		}
 		
 		
-		// This block and the pause block below can both fire on the same key press as the one
-		// above, so one press may send several back calls.
+		// Each back call above returns, so one press sends one back call.
 		if(Constant.GAME_TIMESCALE == 1)
 		{
 			if(Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Space))
@@ -225,11 +226,13 @@ public class UIManager : MonoBehaviour {
 					if(GameObject.FindObjectOfType<NewCameraController>() == null)
 					{
 						Topbar.GetComponentInChildren<TopbarCallbacks>().OnBackButtonPressed();
+						return;
 					}
 					else {
 						if(GameObject.FindObjectOfType<NewCameraController>().LevelStarted)
 						{
 							Topbar.GetComponentInChildren<TopbarCallbacks>().OnBackButtonPressed();
+							return;
 						}
 					}
 				}
