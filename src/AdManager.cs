@@ -10,7 +10,6 @@ using ChartboostSDK;
 public class AdManager 
 {
 	public static bool Islaunched = false;
-#if UNITY_ANDROID || !UNITY_EDITOR
 	//Product constants
 	public const string PACKAGE_NAME = "com.gs.blockycopter";
     public const string TAPJOY_APP_SECRET_KEY = "YOUR_TAPJOY_APP_SECRET_KEY";
@@ -34,7 +33,6 @@ public class AdManager
 	public const int P_AMAZON = 1;
 	
 	public const int PLATFORM = AdManager.P_ANDROID;
-#endif
 
 
 	public static bool isRateUsShowing = false;
