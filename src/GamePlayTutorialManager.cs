@@ -39,6 +39,7 @@ public class GamePlayTutorialManager : MonoBehaviour
 	private float MovementTestDistance = 120f;
 	private bool EnforceRefillText = false; 
 	private float totalRotation = 0f;
+	private int textsStarted = 0;
 	
 	/// <summary>
 	/// Shown while EnforceRefillText is set during the refill step.
@@ -458,14 +459,15 @@ public class GamePlayTutorialManager : MonoBehaviour
 	void SetText(TextMesh text, string str, int width)
 	{
 		// Wraps the string to width 40 via ResolveTextSize and types it at 28 characters per
-		// second. SetText starts a new typing coroutine each call and never stops the previous
-		// one.
+		// second. A newer SetText ends the typing of the previous one.
+		textsStarted++;
 		StartCoroutine(AnimateText(text, Constants.ResolveTextSize(str, width), 28));
 	}
 	
 	IEnumerator AnimateText(TextMesh text, string str, int speed=20)
 	{
-		for(int i = 1;i<=str.Length;i++)
+		int started = textsStarted;
+		for(int i = 1;i<=str.Length && started == textsStarted;i++)
 		{
 			// Shows one more character each tick; an empty string leaves the text unchanged.
 			text.text = str.Substring(0, i);
