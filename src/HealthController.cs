@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 using System;
 
 using AssemblyCSharp;
@@ -149,14 +150,17 @@ public class HealthController : MonoBehaviour
 			// A destroyed building passes splash damage to every HealthController in range except
 			// the player, and that damage can chain to other buildings.
 			Collider[] hitColliders = Physics.OverlapSphere(transform.position,splashBombRadius);
+			List<HealthController> damaged = new List<HealthController>();
 			foreach(Collider c in hitColliders)
 			{
 				if(!c.CompareTag(Constants.TANK3D_TAG_PLAYER))
 				{
 					HealthController hc = c.GetComponent<HealthController>();
-					// Colliders without a HealthController, such as terrain, are skipped.
-					if(hc != null)
+					// Colliders without a HealthController, such as terrain, are skipped, and an
+					// object with several colliders is damaged once.
+					if(hc != null && !damaged.Contains(hc))
 					{
+						damaged.Add(hc);
 						print("Damaging" + c.name);
 						hc.getHitWithDamage(splashBombDamage);
 					}
