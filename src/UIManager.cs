@@ -129,8 +129,8 @@ public class UIManager : MonoBehaviour {
 			yield return new WaitForSeconds(1);
 			promoTimer--;
 			
-			// Worked example: 3725 seconds gives hours 1, min 2, sec 5; hours is never shown, so
-			// the label reads "02:05" and drops whole hours.
+			// Worked example: 3725 seconds gives hours 1, min 2, sec 5, and the label reads
+			// "01:02:05".
 			int t = promoTimer;         
 			int hours   = t/3600;         
 			t = t%3600;         
@@ -139,7 +139,7 @@ public class UIManager : MonoBehaviour {
 
             if (promoButton != null)
             {
-				promoButton.GetComponentInChildren<TextMesh>().text = min.ToString("D2") + ":" + sec.ToString("D2");
+				promoButton.GetComponentInChildren<TextMesh>().text = hours.ToString("D2") + ":" + min.ToString("D2") + ":" + sec.ToString("D2");
             }
 			
 			if(promoTimer <= 0)

@@ -113,8 +113,8 @@ public class HelicopterStoreTests : GameTest
 		Assert.Same (ui.gameObject, promo.GetComponent<tk2dButton> ().targetObject);
 		Engine.Run (1);
 		string shown = promo.GetComponentInChildren<TextMesh> ().text;
-		Assert.Matches (@"^\d\d:\d\d$", shown);
-		int left = int.Parse (shown.Substring (0, 2)) * 60 + int.Parse (shown.Substring (3));
+		Assert.Matches (@"^00:\d\d:\d\d$", shown);
+		int left = int.Parse (shown.Substring (3, 2)) * 60 + int.Parse (shown.Substring (6));
 		Assert.InRange (left, least - 1, 64);
 		cb.OnKawasakiSelected ();
 		Assert.Equal ("3000|150|Buy|Promo", Shows ());
