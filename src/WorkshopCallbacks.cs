@@ -220,9 +220,10 @@ public class WorkshopCallbacks : MonoBehaviour
 		//main game play flow has these, so appending to the common one
 		GAEventLogger.AppendAndLogEvent(ref GAEventLogger.MainGameFlow, "Play");
 
-		// Without enough fuel, the helicopter stays at the tween target and no reset is scheduled.
+		// Without enough fuel, the energy warning shows and the helicopter is put back as well.
 		if (FuelManager.HasEnoughFuelToPlay() == false) {
 			FindObjectOfType<UIManager>().ShowEnergyWarning();
+			Invoke ("positionReset", 2f);
 			return;
 		}
 			

@@ -128,7 +128,7 @@ public class WorkshopTests : MenuTest
 		wc.OnPlay ();
 		Engine.Run (4.5f);
 		Assert.True (Shown (energy) && !Shown (levels));
-		Assert.Equal (50f, heli.transform.position.z, 3);
+		Assert.Equal (Vector3.zero, heli.transform.localPosition);
 		Assert.Equal ("", Application.loadedLevelName);
 		Assert.Empty (Engine.Errors);
 	}
