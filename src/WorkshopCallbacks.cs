@@ -220,17 +220,16 @@ public class WorkshopCallbacks : MonoBehaviour
 		//main game play flow has these, so appending to the common one
 		GAEventLogger.AppendAndLogEvent(ref GAEventLogger.MainGameFlow, "Play");
 
-		// Without enough fuel, the energy warning shows and the helicopter is put back as well.
+		// The reset runs 2 seconds later so the helicopter is back in place when the workshop is
+		// next shown, with or without the fuel to play.
+		Invoke ("positionReset", 2f);
+
+		// Without enough fuel, the energy warning shows instead of the level screen.
 		if (FuelManager.HasEnoughFuelToPlay() == false) {
 			FindObjectOfType<UIManager>().ShowEnergyWarning();
-			Invoke ("positionReset", 2f);
 			return;
 		}
 			
-		// The reset runs 2 seconds later so the helicopter is back in place when the workshop is
-		// next shown.
-		Invoke ("positionReset", 2f);
-		
 		_UIManager.GotoLevelSelection();
 
 		
