@@ -77,7 +77,7 @@ public class HealthController : MonoBehaviour
 	void Update () {
 
 		if (gameObject.CompareTag (Constants.TANK3D_TAG_ENEMY)) {
-			Vector3 enemy = MainCameraObject.WorldToScreenPoint (gameObject.transform.position);
+			Vector3 screenPosition = MainCameraObject.WorldToScreenPoint (gameObject.transform.position);
 		}
 		
 	}
@@ -101,11 +101,11 @@ public class HealthController : MonoBehaviour
 		
 		if (healthBar != null) {
 
-			Vector3 t = healthBar.localScale;
+			Vector3 scale = healthBar.localScale;
 			// Example: with totalHealth 100 and health 35 the bar is scaled to 0.35 on x; overkill
 			// damage can drive it below zero.
-			t.x = health / totalHealth;
-			healthBar.localScale = t;
+			scale.x = health / totalHealth;
+			healthBar.localScale = scale;
 		}
 		
 		if (this.gameObject.CompareTag (Constants.TANK3D_TAG_ENEMY)) {
@@ -196,7 +196,7 @@ public class HealthController : MonoBehaviour
 		GameObject[] gos;
 		
 
-		gos = (GameObject[])GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_AIRATTACK);
+		gos = GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_AIRATTACK);
 		foreach(GameObject go in gos){
 			// If helperIsDifferentBatch is set, helpers are taken from batchIdForHelp instead of
 			// the caller's own batch.
@@ -217,7 +217,7 @@ public class HealthController : MonoBehaviour
 
 
 		
-		gos = (GameObject[])GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY);
+		gos = GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY);
 		foreach(GameObject go in gos){
 			var batchId = this.GetComponentInChildren<AIController>().batchId;
 			if(this.GetComponentInChildren<AIController>().helperIsDifferentBatch){
@@ -234,7 +234,7 @@ public class HealthController : MonoBehaviour
 
 
 		
-		gos = (GameObject[])GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_SAM);
+		gos = GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_SAM);
 		foreach(GameObject go in gos){
 			var batchId = this.GetComponentInChildren<AIController>().batchId;
 			if(this.GetComponentInChildren<AIController>().helperIsDifferentBatch){
@@ -294,8 +294,7 @@ public class HealthController : MonoBehaviour
 			// TANK, JEEP, LAND_TURRET, SHIP, SOLDIER and TOWER all expect a child named
 			// AIController; FindChild returns null without one, so the call fails.
 			Destroy (transform.FindChild ("AIController").gameObject);
-			NavMeshAgent agent = GetComponent<NavMeshAgent> ();
-			Destroy (agent);
+			Destroy (GetComponent<NavMeshAgent> ());
 
 			StartCoroutine("showExplosion");
 			Debug.Log("TANK Jump");
@@ -313,8 +312,7 @@ public class HealthController : MonoBehaviour
 			break;
 		case EnemyType.JEEP:
 			Destroy (transform.FindChild ("AIController").gameObject);
-			NavMeshAgent agent2 = GetComponent<NavMeshAgent> ();
-			Destroy (agent2);
+			Destroy (GetComponent<NavMeshAgent> ());
 			Debug.Log ("Jeep Jump");
 			gameObject.GetComponent<jumpAndFall>().jump ();
 			collaps = true;
@@ -327,21 +325,18 @@ public class HealthController : MonoBehaviour
 				shipTurret.enabled=false;
 			}
 			gameObject.GetComponent<ShipController>().enabled=false;
-			NavMeshAgent agent4 = GetComponent<NavMeshAgent> ();
-			Destroy (agent4);
+			Destroy (GetComponent<NavMeshAgent> ());
 			break;
 		case EnemyType.SHIP:
 			Destroy (transform.FindChild ("AIController").gameObject);
-			NavMeshAgent agent3 = GetComponent<NavMeshAgent> ();
-			Destroy (agent3);
+			Destroy (GetComponent<NavMeshAgent> ());
 			LeanTween.rotateLocal (gameObject, gameObject.transform.localRotation.eulerAngles + new Vector3(-25,0,0), 4.5f);
 			LeanTween.moveLocalY (gameObject, -3.4f, 4.9f).setEase (LeanTweenType.easeInQuart);
 			collider.enabled=false;
 			break;
 		case EnemyType.SOLDIER:
 			Destroy (transform.FindChild ("AIController").gameObject);
-			NavMeshAgent agent5 = GetComponent<NavMeshAgent> ();
-			Destroy (agent5);
+			Destroy (GetComponent<NavMeshAgent> ());
 			// The SOLDIER case expects both a ShipController and a LookAtScript child.
 			gameObject.GetComponent<ShipController>().enabled=false;
 			gameObject.GetComponentInChildren<LookAtScript>().enabled=false;
@@ -350,8 +345,7 @@ public class HealthController : MonoBehaviour
 			break;
 		case EnemyType.TOWER:
 			Destroy (transform.FindChild ("AIController").gameObject);
-			NavMeshAgent agent6 = GetComponent<NavMeshAgent> ();
-			Destroy (agent6);
+			Destroy (GetComponent<NavMeshAgent> ());
 			StartCoroutine("showExplosion");
 			break;
 		}
@@ -424,7 +418,7 @@ public class HealthController : MonoBehaviour
 		
 		if(turret != null && turret.GetComponent<Rigidbody>() == null)
 		{
-			Rigidbody gunRb2 = turret.AddComponent<Rigidbody>();
+			Rigidbody turretRb = turret.AddComponent<Rigidbody>();
 			Physics.IgnoreCollision(turret.AddComponent<BoxCollider>(), transform.collider);
 			
 			forceVectorTurret.Set(UnityEngine.Random.Range(minForceX, maxForceX),forceVectorTurret.y, UnityEngine.Random.Range(minForceZ, maxForceZ));
