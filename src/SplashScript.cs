@@ -7,11 +7,9 @@ public class SplashScript : MonoBehaviour {
 	void Start () {
 		Input.multiTouchEnabled = true;
 
-		bool IsFirstLaunch = PlayerPreferenceManager.GetIsFirstLaunch ();
-
 	    // Fuel is filled only on the first launch, and the flag is cleared straight away so it
 	    // never repeats.
-	    if (IsFirstLaunch) {
+	    if (PlayerPreferenceManager.GetIsFirstLaunch ()) {
 				_FuelManager.FillFuelInstanceBased();
 				PlayerPreferenceManager.SetIsFirstLaunch(false);
 		}

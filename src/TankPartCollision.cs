@@ -39,7 +39,7 @@ public class TankPartCollision : MonoBehaviour {
         // Uses the overall level index, so episode 2 level 3 gives 13. That enemy health is scaled
         // by 50 and healthPercentage, which is 5 times at 0.1. The total boss health is the sum
         // over all parts.
-        CurrentHealth = Constant.getEnemyHealth((Constant.CURRENT_EP - 1) * 10 + Constant.CURRENT_LVL) * 50f * healthPercentage;
+        CurrentHealth = Constant.getEnemyHealth((Constant.CURRENT_EP - 1) * Constant.LEVEL_PER_EPISODE + Constant.CURRENT_LVL) * 50f * healthPercentage;
         Constant.BossHealth += CurrentHealth;
     }
 	
@@ -192,8 +192,7 @@ public class TankPartCollision : MonoBehaviour {
     }
 
     public tk2dSpriteAnimator getDeathAnimation() {
-        tk2dSpriteAnimator effect = ObjectPool.Spawn(deathAnimation, gameObject.transform.position + blastOffset);
-        return effect;
+        return ObjectPool.Spawn(deathAnimation, gameObject.transform.position + blastOffset);
     }
 
     /// <summary>

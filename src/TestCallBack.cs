@@ -13,8 +13,7 @@ public class TestCallBack : MonoBehaviour
     {
         // The label is set from the stored flag so it matches whatever was saved in an earlier
         // session.
-        bool IsON= PlayerPreferenceManager.GetGodMode();
-        if (IsON)
+        if (PlayerPreferenceManager.GetGodMode())
         {
             GodModeText.text = "GodMode/ON";
 
@@ -72,8 +71,7 @@ public class TestCallBack : MonoBehaviour
         
         // Reads the stored flag rather than the label text, so the toggle stays correct even if
         // the label is stale.
-        bool IsON = PlayerPreferenceManager.GetGodMode();
-        if (IsON)
+        if (PlayerPreferenceManager.GetGodMode())
         {
             PlayerPreferenceManager.SetGodMode(false);
             GodModeText.text = "GodMode/OFF";
@@ -92,7 +90,7 @@ public class TestCallBack : MonoBehaviour
     public void AddLevelNumber()
     {
         // Stops at 12, so repeated presses never raise the stored level past 12.
-        if (PreferenceManager.GetLevel() < 12)
+        if (PreferenceManager.GetLevel() < Constant.TOTAL_LEVELS)
         {
             PreferenceManager.SetLevel(PreferenceManager.GetLevel() + 1);
         }

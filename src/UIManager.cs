@@ -50,9 +50,6 @@ public class UIManager : MonoBehaviour {
 		// promo state would show it.
 		disablepromoButton();
 		Time.timeScale = 1;
-		// first and second are assigned but never read.
-		Screen first = Screen.None;
-		Screen second = Screen.None;
 		if(this.MainMenu != null)
 		{
 			ShowTopbar();
@@ -60,7 +57,6 @@ public class UIManager : MonoBehaviour {
 		
 		if(this.MainMenu != null)
 		{
-			first = Screen.MainMenu;
 			this.GotoMainMenu();
 		}
 		
@@ -497,7 +493,7 @@ public class UIManager : MonoBehaviour {
 				 PlayerPreferenceManager.IncrementCurrentXP(xp);
 				// Unlocks only when replaying the highest unlocked level, and the level number
 				// never goes above 12.
-				if (Constant.CURRENT_LVL == PreferenceManager.GetLevel() && Constant.CURRENT_LVL < 12)
+				if (Constant.CURRENT_LVL == PreferenceManager.GetLevel() && Constant.CURRENT_LVL < Constant.TOTAL_LEVELS)
 				{
 					PreferenceManager.SetLevel(PreferenceManager.GetLevel() + 1);
 					PlayServicesManager.SubmitScore(PreferenceManager.GetLevel(), "YOUR_LEADERBOARD_ID");
