@@ -45,12 +45,12 @@ public class EnemyManager : MonoBehaviour
 		   if(SpawnTillBigHeli % BigHeliModulo == 0)
 		   { 
 	   			// Spawns at x = 0, level with the player and 150 units ahead of it on z.
-	   			Transform NewEnemy = Instantiate(BigHeli, new Vector3(0,Player.position.y,Player.position.z+150), Quaternion.identity) as Transform;
+	   			Instantiate(BigHeli, new Vector3(0,Player.position.y,Player.position.z+150), Quaternion.identity);
 				SpawnTillBigHeli++;
 		   }
 		   else
 		   { 
-	   			Transform NewEnemy = Instantiate(Enemy, new Vector3(0,Player.position.y,Player.position.z+150), Quaternion.identity) as Transform;
+	   			Instantiate(Enemy, new Vector3(0,Player.position.y,Player.position.z+150), Quaternion.identity);
 				SpawnTillBigHeli++;
 		   }
 	   }

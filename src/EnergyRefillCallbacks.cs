@@ -18,7 +18,7 @@ public class EnergyRefillCallbacks : MonoBehaviour {
         // Above half a tank the refill is hidden, so gold can only be spent when the bar is at or
         // below 50%.
         if (FuelManager.FuelPercentage > 0.5f) {
-            EnergyRefillStatement.text = string.Format("You already have enough energy to continue!");
+            EnergyRefillStatement.text = "You already have enough energy to continue!";
             PositiveButton.gameObject.SetActive(false);
         } else {
             EnergyRefillStatement.text = string.Format("Flight requires energy, Your energy will refill\nautomatically in {0} mins.", (int)(FuelManager.RemainingSeconds / 60f));

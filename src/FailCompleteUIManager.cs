@@ -124,7 +124,7 @@ public class FailCompleteUIManager : MonoBehaviour
 		}
 		else 
 		{
-		 	WinContext.SetActive((false));
+		 	WinContext.SetActive(false);
 			FailContext.SetActive(true);
                         PlayServicesManager.UnlockAchievement("ACHIEVEMENT_ID_FIRST_CRASH");
 

@@ -35,7 +35,7 @@ public class HeliMovement : MonoBehaviour {
 		}
 		// Moves the ground in 100-unit steps to the nearest multiple of 100 along z; at z 149 it
 		// is 100 and at z 150 it is 200.
-		Ground.transform.position = new Vector3( 0, 0, (int)((transform.position.z + 50) / 100) * 100 );
+		Ground.position = new Vector3( 0, 0, (int)((transform.position.z + 50) / 100) * 100 );
 		
 	}
 	

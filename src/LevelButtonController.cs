@@ -72,7 +72,7 @@ public class LevelButtonController : MonoBehaviour
 		GameObject flare = GameObject.Find ("Flare");
 		if (flare != null)
 		{
-			LeanTween.moveLocalX(flare.gameObject,-65.0f, 0.2f).setDelay(0.3f);
+			LeanTween.moveLocalX(flare,-65.0f, 0.2f).setDelay(0.3f);
 			
 		}
 

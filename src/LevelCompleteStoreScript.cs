@@ -177,7 +177,7 @@ public class LevelCompleteStoreScript : MonoBehaviour {
         }
         else
         {
-            weaponIndex = System.Convert.ToInt32((int)Constant.Player_Secondary_Weapon_Type.Shield);
+            weaponIndex = (int)Constant.Player_Secondary_Weapon_Type.Shield;
         }
     }
 

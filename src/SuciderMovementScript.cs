@@ -15,7 +15,7 @@ public class SuciderMovementScript : Entity {
 	private float SPEED_MULTIPLIER = 80f;
 	// Use this for initialization
 	void Start () {
-        TargetPlane = GameObject.FindGameObjectWithTag("Player").gameObject;
+        TargetPlane = GameObject.FindGameObjectWithTag("Player");
         startFollowShot(speed);
 	}
 

@@ -12,6 +12,6 @@ public class SurvivalScoreScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Rewritten every frame from the current cash reward.
-		txt.text = RewardSystem.GetInstance().GetCashReward(true).ToString()+"";
+		txt.text = RewardSystem.GetInstance().GetCashReward(true).ToString();
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class TurretAimScript : MonoBehaviour {
 
     private float resetTime = 0.2f;
-    private float targetRetireTime;
+    private float timeSinceLastHit;
     private Camera MainCameraObject;
     private Vector3 screenPos;
     public GameObject AimSprite;
@@ -15,14 +15,14 @@ public class TurretAimScript : MonoBehaviour {
     private static GameObject targetShip;
 
     void Start() {
-        targetRetireTime = 0.0f;
+        timeSinceLastHit = 0.0f;
         isTargeted = false;
         MainCameraObject = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
     }
 
     void LateUpdate() {
         // Seconds since the last hit. The target is dropped after 0.2 s without a hit.
-        targetRetireTime += 1.0f * Time.deltaTime;
+        timeSinceLastHit += Time.deltaTime;
 
         RaycastHit hit;
         Vector3 fwd = gameObject.transform.TransformDirection(Vector3.forward);
@@ -31,14 +31,14 @@ public class TurretAimScript : MonoBehaviour {
         if (Physics.SphereCast(gameObject.transform.position, 5f,fwd, out hit, 150f)) {
             if (hit.collider.gameObject.CompareTag("EnemyTank")||hit.collider.gameObject.CompareTag(Constants.TANK3D_TAG_SAM)||hit.collider.gameObject.CompareTag("LandTurret")) {
                 screenPos =  MainCameraObject.WorldToScreenPoint(hit.collider.gameObject.transform.position);
-                targetRetireTime = 0.0f;
+                timeSinceLastHit = 0.0f;
                 isTargeted = true;
                 targetShip = hit.collider.gameObject;
             }
         }
 
-        if (targetRetireTime > resetTime){
-            targetRetireTime = 0.0f;
+        if (timeSinceLastHit > resetTime){
+            timeSinceLastHit = 0.0f;
             isTargeted = false;
         }
         if (isTargeted){

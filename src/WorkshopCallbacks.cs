@@ -208,7 +208,7 @@ public class WorkshopCallbacks : MonoBehaviour
 				
 				// The flare slides in 0.3 seconds after the tween ends, and only if an object
 				// named Flare exists.
-				LeanTween.moveLocalX(obj.gameObject,-65,0.2f).setDelay (0.3f);
+				LeanTween.moveLocalX(obj,-65,0.2f).setDelay (0.3f);
 			}
 			// The one-second delay lets the flare animation play before the scene changes.
 			Invoke("LoadEpisode", 1f);
