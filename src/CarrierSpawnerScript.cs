@@ -11,7 +11,7 @@ public class CarrierSpawnerScript : MonoBehaviour {
 	private bool spawnFromRight;
 	private float nextSpawn;
 
-	public void setsSawnFromRight (bool fromRight) {
+	public void setSpawnFromRight (bool fromRight) {
 		spawnFromRight = fromRight;
 	}
 

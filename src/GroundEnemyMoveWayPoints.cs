@@ -26,7 +26,7 @@ public class GroundEnemyMoveWayPoints : MonoBehaviour
 		{
 			WayPoints[i-1] = WayPointTransforms[i];
 		}
-		System.Action<float> OnRotateUpdateFrameAction = new System.Action<float>(OnMoveUpdateFrame);
+		System.Action<float> onMoveUpdateFrameAction = new System.Action<float>(OnMoveUpdateFrame);
 		Previous = this.transform.position;
 		Current = this.transform.position;
 		MoveOnPath();	

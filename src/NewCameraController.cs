@@ -172,10 +172,10 @@ public class NewCameraController : MonoBehaviour {
 		// 0, input 0.5 gives 0.025.
 		currentRotationValueY = Mathf.Lerp(val, currentRotationValueY, timeFactor); // returns (((1-t)*currentRotationValueY ) + val*t) for t between 0 and 1
        
-		if(Mathf.Abs(currentRotationValueY) > 0.50f)
+		if(Mathf.Abs(currentRotationValueY) > maxRotationY)
 		{
 			// Clamps the value to ±0.5 while keeping its sign.
-			currentRotationValueY = 0.50f * currentRotationValueY/Mathf.Abs(currentRotationValueY);
+			currentRotationValueY = maxRotationY * currentRotationValueY/Mathf.Abs(currentRotationValueY);
 		}
 		
         float rotY = (rotateSpeedY + 0.9f) * currentRotationValueY;
@@ -199,19 +199,19 @@ public class NewCameraController : MonoBehaviour {
 		
         // At value 1: camera pitch 70 degrees and follow offset y -24, z 10; at 0: 10 degrees and
         // y -8, z 16.
-        float angleY = rotateSpeedX * currentRotationValueX * 1.2f;
-		float angleYY = angleY + 10;
-		float posY = -20f * currentRotationValueX * 0.8f;
-		float posYY = posY - 8f;
-		float posZ = -20f * currentRotationValueX * 0.30f;
-		float posZZ = posZ + 16f;
+        float pitch = rotateSpeedX * currentRotationValueX * 1.2f;
+		float cameraPitch = pitch + 10;
+		float offsetY = -20f * currentRotationValueX * 0.8f;
+		float followY = offsetY - 8f;
+		float offsetZ = -20f * currentRotationValueX * 0.30f;
+		float followZ = offsetZ + 16f;
 		
 		// currentY, currentPosYY, currentPosZZ and the unused locals are computed but never
 		// applied.
 		float currentY = 2f * currentRotationValueX;
 		
-		cameraTransform.localRotation = Quaternion.Euler(new Vector3(angleYY, 0, 0));
-        followedTransform.localPosition = new Vector3(0, posYY, posZZ) ;
+		cameraTransform.localRotation = Quaternion.Euler(new Vector3(cameraPitch, 0, 0));
+        followedTransform.localPosition = new Vector3(0, followY, followZ) ;
 		 
 		float currentPosYY = -currentRotationValueX * 15.6f - 5.9f;
 		float currentPosZZ = -currentRotationValueX * 5f + 16f;
@@ -232,13 +232,13 @@ public class NewCameraController : MonoBehaviour {
 		}
 		
         float newTransValue = moveSpeedZ * currentMoveValue;
-		float currentMoveValue1 = currentMoveValue;
+		float tiltValue = currentMoveValue;
 		// Backward tilt is halved, so the body leans back half as much as it leans forward.
-		if(currentMoveValue1 < 0)
+		if(tiltValue < 0)
 		{
-			currentMoveValue1 = currentMoveValue/2;
+			tiltValue = currentMoveValue/2;
 		}
-        float rotX = moveSpeedZ * currentMoveValue1 * 30;
+        float rotX = moveSpeedZ * tiltValue * 30;
 		
 		// Worked example: at maxMoveZ 0.3, translation is 4.5 clamped to 1 per frame, and body
 		// pitch is 135 clamped to 20; backward is clamped to -12.

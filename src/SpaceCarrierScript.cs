@@ -11,7 +11,7 @@ public class SpaceCarrierScript : MonoBehaviour {
 
 		if(r==1){
 			GameObject runway = gameObject.transform.FindChild("Runway1").gameObject;
-			runway.GetComponent<CarrierSpawnerScript>().setsSawnFromRight(true);
+			runway.GetComponent<CarrierSpawnerScript>().setSpawnFromRight(true);
 		}
 	}
 	
